@@ -1,0 +1,178 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// When an object tagged with a five-character prefix plus a code appears, this shows that code's
+/// tutorial picture once and then clears its bit in GameData.TeachPoint.
+/// </summary>
+public class TeachingTips : MonoBehaviour
+{
+
+    void Start()
+    {
+        // Tags are expected to be a 5-character prefix followed by a code, such as one of the
+        // Skill or Fence cases below. A tag shorter than 5 characters throws here.
+        string shotTag = this.gameObject.tag.Substring(5);
+        if (TeachShowDetection(shotTag))
+        {   
+            Debug.Log("Show Teach Tips ------------------" + shotTag);
+            StartCoroutine(ShowTeachTips(shotTag));
+        }
+    }
+
+    IEnumerator ShowTeachTips(string shotTag)
+    {
+        string textpath = "TeachTextures/";
+
+        Transform TeachTips = GameObject.FindWithTag("TeachTips").transform;
+        GameObject TeachObj = TeachTips.FindChild("Teach").gameObject;
+        GameObject TeachMaskObj = TeachTips.FindChild("Mask").gameObject;
+
+        // WaitForSeconds uses scaled time; the tip appears 2 s after spawn, before this coroutine
+        // freezes time.
+        yield return new WaitForSeconds(2f);
+
+        TeachObj.SetActive(true);
+        TeachMaskObj.SetActive(true);
+        // The texture resource name must match the tag code exactly.
+        TeachObj.GetComponent<UITexture>().mainTexture = Resources.Load(textpath + shotTag) as Texture;
+
+        Global.isPause = true;
+        // timeScale 0 stops scaled-time updates until CloseTeachTips sets it back to 1.
+        Time.timeScale = 0;
+
+        this.enabled = false;
+    }
+
+    bool TeachShowDetection(string shotTag)
+    {
+        int teachPoint = GameData.TeachPoint;
+        // A value of 0 means every tutorial has already been seen.
+        if (teachPoint == 0)
+        {
+            return false;
+        }
+        else
+        {
+            TeachMask mask = (TeachMask)teachPoint;
+            // Skill codes use bits 0..7 (1 to 128), and Fence codes use bits 8..13. Clearing a bit
+            // before returning true stops the same tip from showing again.
+            if (this.tag.IndexOf("Skill") != -1)
+            {
+                switch (shotTag)
+                {
+                    case "BG":
+                        if ((mask & TeachMask.BG) == TeachMask.BG)
+                        {
+                            // The literal mask values here must stay in line with the TeachMask
+                            // enum values.
+                            GameData.TeachPoint = teachPoint & ~1;
+                            return true;
+                        }
+                        break;
+                    case "WM":
+                        if ((mask & TeachMask.WM) == TeachMask.WM)
+                        {
+                            GameData.TeachPoint = teachPoint & ~2;
+                            return true;
+                        }
+                        break;
+                    case "FT":
+                        if ((mask & TeachMask.FT) == TeachMask.FT)
+                        {
+                            GameData.TeachPoint = teachPoint & ~4;
+                            return true;
+                        }
+                        break;
+                    case "JG":
+                        if ((mask & TeachMask.JG) == TeachMask.JG)
+                        {
+                            GameData.TeachPoint = teachPoint & ~8;
+                            return true;
+                        }
+                        break;
+                    case "MC":
+                        if ((mask & TeachMask.MC) == TeachMask.MC)
+                        {
+                            GameData.TeachPoint = teachPoint & ~16;
+                            return true;
+                        }
+                        break;
+                    case "MN":
+                        if ((mask & TeachMask.MN) == TeachMask.MN)
+                        {
+                            GameData.TeachPoint = teachPoint & ~32;
+                            return true;
+                        }
+                        break;
+                    case "PT":
+                        if ((mask & TeachMask.PT) == TeachMask.PT)
+                        {
+                            GameData.TeachPoint = teachPoint & ~64;
+                            return true;
+                        }
+                        break;
+                    case "SD":
+                        if ((mask & TeachMask.SD) == TeachMask.SD)
+                        {
+                            GameData.TeachPoint = teachPoint & ~128;
+                            return true;
+                        }
+                        break;
+                }
+            }
+            else if (this.tag.IndexOf("Fence") != -1)
+            {
+
+                // This is the same value as shotTag.
+                switch (this.tag.Substring(5))
+                {
+                    case "ICE":
+                        if ((mask & TeachMask.ICE) == TeachMask.ICE)
+                        {
+                            GameData.TeachPoint = teachPoint & ~(1 << 8);
+                            return true;
+                        }
+                        break;
+                    case "MRP":
+                        if ((mask & TeachMask.MRP) == TeachMask.MRP)
+                        {
+                            GameData.TeachPoint = teachPoint & ~(1 << 9);
+                            return true;
+                        }
+                        break;
+                    case "SNK":
+                        if ((mask & TeachMask.SNK) == TeachMask.SNK)
+                        {
+                            GameData.TeachPoint = teachPoint & ~(1 << 10);
+                            return true;
+                        }
+                        break;
+                    case "THO":
+                        if ((mask & TeachMask.THO) == TeachMask.THO)
+                        {
+                            GameData.TeachPoint = teachPoint & ~(1 << 11);
+                            return true;
+                        }
+                        break;
+                    case "MRR":
+                        if ((mask & TeachMask.MRR) == TeachMask.MRR)
+                        {
+                            GameData.TeachPoint = teachPoint & ~(1 << 12);
+                            return true;
+                        }
+                        break;
+                    case "CLP":
+                        if ((mask & TeachMask.CLP) == TeachMask.CLP)
+                        {
+                            GameData.TeachPoint = teachPoint & ~(1 << 13);
+                            return true;
+                        }
+                        break;
+                }
+            }
+        }
+        return false;
+    }
+}
