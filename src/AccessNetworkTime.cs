@@ -11,7 +11,7 @@ public class AccessNetworkTime : MonoBehaviour {
     private string hour = string.Empty;
     private string minite = string.Empty;
     private string second = string.Empty;
-    private string timeURL = "http://www.beijing-time.org/time.asp";
+    public string timeURL = "http://www.beijing-time.org/time.asp";
 
     private void Start()
     {

@@ -1,0 +1,81 @@
+// Stand-in for the XMLParser Unity script (XMLParser, XMLNode, XMLNodeList). The parsing is handed
+// to System.Xml.Linq. A node is read with paths of '>'-separated steps: a tag name gives the list of
+// child elements with that name, a number picks one node of a list, "@name" gives an attribute and
+// "_text" an element's text. For example "ROOT>0>table>3>@level" is the level attribute of the
+// fourth <table> in the first <ROOT>. A path that leads nowhere gives null.
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
+
+public class XMLParser {
+
+	public XMLNode Parse(string content) {
+		return new XMLNode(XDocument.Parse(content.TrimStart('\uFEFF')));
+	}
+}
+
+public class XMLNode {
+
+	private readonly XContainer _container;
+
+	public XMLNode(XContainer container) {
+		_container = container;
+	}
+
+	public XMLNodeList GetNodeList(string path) {
+		List<XElement> list = Find(path) as List<XElement>;
+		if(list == null) {
+			return null;
+		}
+		XMLNodeList nodes = new XMLNodeList();
+		foreach(XElement element in list) {
+			nodes.Add(new XMLNode(element));
+		}
+		return nodes;
+	}
+
+	public string GetValue(string path) {
+		return Find(path) as string;
+	}
+
+	// Walks the path; each step yields an XContainer, a List<XElement>, a string or null.
+	private object Find(string path) {
+		try {
+			return Walk(path);
+		} catch(System.Xml.XmlException) {
+			return null; // a step that is not a valid XML name
+		}
+	}
+
+	private object Walk(string path) {
+		object current = _container;
+		foreach(string step in path.Split('>')) {
+			XContainer container = current as XContainer;
+			List<XElement> list = current as List<XElement>;
+			int index;
+			if(list != null && int.TryParse(step, NumberStyles.None, CultureInfo.InvariantCulture, out index)) {
+				current = index < list.Count ? list[index] : null;
+			} else if(container == null) {
+				return null;
+			} else if(step.StartsWith("@")) {
+				XElement element = container as XElement;
+				XAttribute attribute = element != null ? element.Attribute(step.Substring(1)) : null;
+				current = attribute != null ? attribute.Value : null;
+			} else if(step == "_text") {
+				XElement element = container as XElement;
+				current = element != null ? element.Value : null;
+			} else {
+				List<XElement> children = container.Elements(step).ToList();
+				current = children.Count > 0 ? children : null;
+			}
+			if(current == null) {
+				return null;
+			}
+		}
+		return current;
+	}
+}
+
+public class XMLNodeList : List<XMLNode> {
+}
