@@ -822,7 +822,7 @@ public class ControllerSkills : MonoBehaviour {
 			case "SK" : CancellSnickerObstacleSkill();break; 
 			case "IC" : CancellIceObstacleSkill();break; 
 			case "MR" : CancellMushroom_revObstaclesSkill();break;
-			case "MP" : CancellMushroom_poiObstaclesSkill();break;
+			case "MRP" : CancellMushroom_poiObstaclesSkill();break;
 			case "TH" : CancellThornObstaclesSkill();break;
 			case "WM" : CancellWindMillSkill();break;
 			case "PT" : CancellPitaySkill();break;

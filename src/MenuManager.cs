@@ -11,6 +11,7 @@ public class MenuManager : MonoBehaviour
 
 		public int coinNumToEgg = 50 ;
 		public int inviteRewardCoin = 100 ;
+		public int adRewardCoin = 20 ;
 
 		public int facebookRewardFatIndex = 1 ;
 		public int twitterRewardWingIndex = 1 ;
@@ -21,6 +22,7 @@ public class MenuManager : MonoBehaviour
 				shopMgr = GameObject.FindWithTag ("Shop").GetComponent<ShopManager> () ;
 				AdManager.Instance.EnableAd ();
 				AdManager.Instance.Request360Banner () ;
+				AdManager.Instance.LoadInterstitialAd () ;
 				//根据是否购买去除广告来判断
 				if (GameData.IsAdRemoved) {
 						adLabel.SetActive (false) ;
@@ -123,6 +125,12 @@ public class MenuManager : MonoBehaviour
 				audioMgr.BtnSoundPlay (0.2f) ;
 				// The ad is only available when CountDown has set the label to "Free".
 				if (string.Equals ("Free", countDownLable.text)) {
+						AdManager.Instance.ShowInterstitialAd () ;
+						GameData.GoldCoinNumber += adRewardCoin ;
+						SetEggGoldUIStatus (true) ;
+						RefreshCoinNum () ;
+						TooltipUtils.ShowToolTips (string.Format (GameString.STR_GET_SOME_COIN, adRewardCoin.ToString ())) ;
+						CountDown.StartCountTime () ;
 				} else {
 						TooltipUtils.ShowToolTips (GameString.STR_AD_NOT_READY) ;
 				}

@@ -371,8 +371,8 @@ public class ShopManager : MonoBehaviour {
 	// 金币购买成功回调
 	private void CoinPurchaseSuccessHandler(string SKU){
 		
-		// Drops a fixed 23-char prefix and routes on the keyword left in the SKU.
-		string productSKU = SKU.Substring(23);
+		// Drops the 24-char prefix "com.ralvinia.nofatnodie." and routes on the keyword left in the SKU.
+		string productSKU = SKU.Substring(24);
 		Debug.Log("SKU: " + productSKU);
 		
 		if (productSKU.IndexOf("hat") != -1) { // 胖子项
@@ -393,7 +393,7 @@ public class ShopManager : MonoBehaviour {
 	// VISA购买成功回调
 	private void VISAPurchaseSuccessHandler(string SKU){
 		
-		string productSKU = SKU.Substring(23);
+		string productSKU = SKU.Substring(24);
 		Debug.Log("SKU: " + productSKU);
 		
 		if (productSKU.IndexOf("coin") != -1) {// 金币购买项（coin）
