@@ -47,7 +47,10 @@ public static class MenuScenes
 		Button("MoreGameButton", cam, () => menu.ButtonMoreGame());
 		menu.maskSprite = Button("Mask", cam, () => menu.MenuAndSoundAnimationQuit()).GetComponent<UISprite>();
 		menu.maskSprite.enabled = false;
-		GameObject start = Button("StartButton", cam, () => { menu.StartGameBtnPress(); menu.LoadingScene(); });
+		// The collider is on the button and its only sprite is the animated child, as StartGameBtnPress expects.
+		GameObject start = Obj("StartButton", cam);
+		start.AddComponent<BoxCollider>();
+		UIEventListener.Get(start).onClick = g => { menu.StartGameBtnPress(); menu.LoadingScene(); };
 		menu.startGameButton = start;
 		UISprite startSprite = Sprite("StartSprite", start, "starOFF");
 		startSprite.gameObject.AddComponent<UISpriteAnimation>();

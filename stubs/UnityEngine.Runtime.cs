@@ -50,14 +50,12 @@ namespace UnityEngine
 		}
 		public static IEnumerable<GameObject> AllObjects { get { return Live(); } }
 
+		/// <summary>The first active object with that name, or whose path ends with "a/b/name".</summary>
 		internal static GameObject Find(string name)
 		{
-			foreach (GameObject go in Live()) {
-				if (!go.activeInHierarchy) continue;
-				if (name.IndexOf('/') < 0 ? go.name == name : PathOf(go).EndsWith(name.TrimStart('/'), StringComparison.Ordinal)
-					&& (PathOf(go).Length == name.TrimStart('/').Length || PathOf(go)[PathOf(go).Length - name.TrimStart('/').Length - 1] == '/'))
+			foreach (GameObject go in Live())
+				if (go.activeInHierarchy && (go.name == name || ("/" + PathOf(go)).EndsWith("/" + name.TrimStart('/'), StringComparison.Ordinal)))
 					return go;
-			}
 			return null;
 		}
 		public static string PathOf(GameObject go)
@@ -356,7 +354,7 @@ namespace UnityEngine
 		{
 			for (Type t = from.GetType(); t != null && t != typeof(Component); t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null) continue;
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
