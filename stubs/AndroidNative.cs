@@ -21,21 +21,20 @@ namespace UnionAssets.FLE {
 			Add(eventName, handler);
 		}
 
-		public void removeEventListener(string eventName, Action handler) {
-			Remove(eventName, handler);
-		}
-
 		public void removeEventListener(string eventName, Action<CEvent> handler) {
-			Remove(eventName, handler);
+			List<Delegate> list;
+			if(_listeners.TryGetValue(eventName, out list)) {
+				list.Remove(handler);
+			}
 		}
 
 		// Listeners whose target is a destroyed UnityEngine.Object (a script of an old scene) are dropped.
-		public void dispatch(string eventName, object data = null) {
+		protected void dispatch(string eventName, object data = null) {
 			List<Delegate> list;
 			if(!_listeners.TryGetValue(eventName, out list)) {
 				return;
 			}
-			CEvent e = new CEvent { name = eventName, data = data };
+			CEvent e = new CEvent { data = data };
 			foreach(Delegate d in list.ToArray()) {
 				UnityEngine.Object target = d.Target as UnityEngine.Object;
 				if(d.Target is UnityEngine.Object && target == null) {
@@ -59,18 +58,10 @@ namespace UnionAssets.FLE {
 			}
 			list.Add(handler);
 		}
-
-		private void Remove(string eventName, Delegate handler) {
-			List<Delegate> list;
-			if(_listeners.TryGetValue(eventName, out list)) {
-				list.Remove(handler);
-			}
-		}
 	}
 }
 
 public class CEvent {
-	public string name;
 	public object data;
 }
 
@@ -93,9 +84,6 @@ public class SA_Singleton<T> where T : MonoBehaviour {
 
 public class GooglePurchaseTemplate {
 	public string SKU;
-	public string orderId;
-	public string packageName;
-	public string token;
 	public string originalJson;
 }
 
@@ -104,7 +92,7 @@ public class BillingResult {
 	public string message;
 	public GooglePurchaseTemplate purchase;
 
-	public BillingResult(int response, string message, GooglePurchaseTemplate purchase = null) {
+	internal BillingResult(int response, string message, GooglePurchaseTemplate purchase = null) {
 		this.response = response;
 		this.message = message;
 		this.purchase = purchase;
@@ -150,20 +138,15 @@ public class AndroidInAppPurchaseManager : UnionAssets.FLE.EventDispatcher {
 	public void purchase(string SKU) {
 		GooglePurchaseTemplate p = new GooglePurchaseTemplate();
 		p.SKU = SKU;
-		p.packageName = "com.ralvinia.nofatnodie";
 		if(PurchasesSucceed) {
 			_orderCount++;
-			p.orderId = "GPA.0000-" + _orderCount;
-			p.token = "token-" + _orderCount;
 			p.originalJson = JsonSerializer.Serialize(new Dictionary<string, object> {
-				{ "orderId", p.orderId }, { "packageName", p.packageName }, { "productId", SKU },
-				{ "purchaseState", 0 }, { "purchaseToken", p.token } });
+				{ "orderId", "GPA.0000-" + _orderCount }, { "packageName", "com.ralvinia.nofatnodie" },
+				{ "productId", SKU }, { "purchaseState", 0 }, { "purchaseToken", "token-" + _orderCount } });
 			_inventory.purchases.Add(p);
 			Debug.Log("Google billing: paid " + SKU);
 			Answer("on_product_purchased", new BillingResult(0, "Purchase successful.", p));
 		} else {
-			p.orderId = string.Empty;
-			p.token = string.Empty;
 			p.originalJson = string.Empty;
 			Debug.Log("Google billing: not paid " + SKU);
 			Answer("on_product_purchased", new BillingResult(1, "User cancelled.", p));
@@ -204,7 +187,6 @@ public class AndroidInAppPurchaseManager : UnionAssets.FLE.EventDispatcher {
 
 public class AndroidTwitterManager : UnionAssets.FLE.EventDispatcher {
 
-	public List<string> Posts = new List<string>();
 	private bool _isAuthed = false;
 
 	public bool IsAuthed {
@@ -224,7 +206,6 @@ public class AndroidTwitterManager : UnionAssets.FLE.EventDispatcher {
 	}
 
 	public void Post(string status, Texture2D texture) {
-		Posts.Add(status);
 		Debug.Log("Twitter post: " + status + (texture != null ? " [image " + texture.name + "]" : string.Empty));
 		dispatch("post_succeeded");
 	}

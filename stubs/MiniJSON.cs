@@ -1,16 +1,13 @@
-// Stand-in for MiniJSON as shipped in the Facebook Unity SDK (Facebook.MiniJSON.Json). The parsing
-// and writing are handed to System.Text.Json; Deserialize gives what MiniJSON gives:
+// Stand-in for MiniJSON as shipped in the Facebook Unity SDK (Facebook.MiniJSON.Json), reading
+// only. The parsing is handed to System.Text.Json; Deserialize gives what MiniJSON gives:
 // Dictionary<string, object> for objects, List<object> for arrays, string, long or double for
 // numbers, bool, and null (also for text that is not JSON).
 using System.Collections.Generic;
-using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace Facebook.MiniJSON {
 
 	public static class Json {
-
-		private static readonly JsonSerializerOptions WriteOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
 		public static object Deserialize(string json) {
 			if(json == null) {
@@ -23,10 +20,6 @@ namespace Facebook.MiniJSON {
 			} catch(JsonException) {
 				return null;
 			}
-		}
-
-		public static string Serialize(object obj) {
-			return JsonSerializer.Serialize(obj, WriteOptions);
 		}
 
 		private static object ToObject(JsonElement e) {

@@ -1,48 +1,38 @@
 // Stand-in for NGUI (Tasharen Entertainment's Unity UI kit), written from what the game's scripts
-// call: widgets (UIWidget, UILabel, UISprite, UITexture), UISlider, UISpriteAnimation,
-// UIEventListener, the tweeners (UITweener, TweenPosition, TweenScale, TweenRotation),
-// EventDelegate and NGUITools.PlaySound. Nothing is drawn; widgets only keep their state, and
-// tweeners really move their transforms over time.
+// call: widgets (UILabel, UISprite, UITexture), UISlider, UISpriteAnimation, UIEventListener, the
+// tweeners (UITweener, TweenPosition, TweenScale, TweenRotation), EventDelegate.Add and
+// NGUITools.PlaySound. Nothing is drawn; widgets only keep their state, and TweenPosition and
+// TweenScale really move their transforms over time.
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base of every NGUI widget. Only the state: depth, tint and size in pixels.
-/// </summary>
-public class UIWidget : MonoBehaviour
-{
-	public int depth;
-	public Color color = Color.white;
-	public int width = 100;
-	public int height = 100;
-
-	public void SetDimensions(int w, int h)
-	{
-		width = w;
-		height = h;
-	}
-}
-
-/// <summary>
 /// A text widget. The text is never null.
 /// </summary>
-public class UILabel : UIWidget
+public class UILabel : MonoBehaviour
 {
 	public string text = "";
 }
 
 /// <summary>
-/// A sprite widget that shows the atlas sprite named spriteName.
+/// A sprite widget that shows the atlas sprite named spriteName, with its depth and tint.
 /// </summary>
-public class UISprite : UIWidget
+public class UISprite : MonoBehaviour
 {
 	public string spriteName = "";
+	public int depth;
+	public Color color = Color.white;
+
+	// Nothing is drawn, so the size is not kept.
+	public void SetDimensions(int w, int h)
+	{
+	}
 }
 
 /// <summary>
 /// A widget that shows one texture.
 /// </summary>
-public class UITexture : UIWidget
+public class UITexture : MonoBehaviour
 {
 	public Texture mainTexture;
 }
@@ -56,80 +46,13 @@ public class UISlider : MonoBehaviour
 }
 
 /// <summary>
-/// Flip-book animation of the UISprite on the same object. There is no atlas here, so the frames
-/// come from the optional frames list (sprite names); without frames it does nothing. Frames
-/// advance on unscaled time. A non-looping animation stops on its last frame until Reset().
+/// Flip-book animation of the UISprite on the same object. There is no atlas here, so there are no
+/// frames: it only keeps enabled, and Reset() (restart from the first frame) changes nothing.
 /// </summary>
 public class UISpriteAnimation : MonoBehaviour
 {
-	public string namePrefix = "";
-	public int framesPerSecond = 30;
-	public bool loop = true;
-	public string[] frames;
-
-	private UISprite mSprite;
-	private int mIndex;
-	private float mDelta;
-	private bool mActive = true;
-
-	public bool isPlaying
-	{
-		get { return mActive; }
-	}
-
-	public int frameIndex
-	{
-		get { return mIndex; }
-	}
-
-	/// <summary>
-	/// Restarts the animation from its first frame.
-	/// </summary>
 	public void Reset()
 	{
-		mActive = true;
-		mIndex = 0;
-		mDelta = 0f;
-		ShowFrame();
-	}
-
-	void Start()
-	{
-		mSprite = GetComponent<UISprite>();
-	}
-
-	void Update()
-	{
-		if (!mActive || frames == null || frames.Length == 0 || framesPerSecond <= 0) {
-			return;
-		}
-		float rate = 1f / framesPerSecond;
-		mDelta += Time.unscaledDeltaTime;
-		while (mActive && mDelta >= rate) {
-			mDelta -= rate;
-			if (mIndex + 1 < frames.Length) {
-				mIndex++;
-			} else if (loop) {
-				mIndex = 0;
-			} else {
-				mActive = false;
-				mDelta = 0f;
-			}
-			ShowFrame();
-		}
-	}
-
-	private void ShowFrame()
-	{
-		if (frames == null || frames.Length == 0 || mIndex >= frames.Length) {
-			return;
-		}
-		if (mSprite == null) {
-			mSprite = GetComponent<UISprite>();
-		}
-		if (mSprite != null) {
-			mSprite.spriteName = frames[mIndex];
-		}
 	}
 }
 
@@ -174,26 +97,9 @@ public class EventDelegate
 
 	private Callback mCallback;
 
-	public EventDelegate(Callback callback)
+	private EventDelegate(Callback callback)
 	{
 		mCallback = callback;
-	}
-
-	public Callback callback
-	{
-		get { return mCallback; }
-	}
-
-	public bool isValid
-	{
-		get { return mCallback != null; }
-	}
-
-	public void Execute()
-	{
-		if (mCallback != null) {
-			mCallback();
-		}
 	}
 
 	/// <summary>
@@ -215,33 +121,18 @@ public class EventDelegate
 		return ed;
 	}
 
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) {
-			return false;
-		}
-		for (int i = 0; i < list.Count; ++i) {
-			EventDelegate del = list[i];
-			if (del != null && del.mCallback != null && del.mCallback.Equals(callback)) {
-				list.RemoveAt(i);
-				return true;
-			}
-		}
-		return false;
-	}
-
 	/// <summary>
 	/// Runs every entry, over a copy so callbacks may change the list.
 	/// </summary>
-	public static void Execute(List<EventDelegate> list)
+	internal static void Execute(List<EventDelegate> list)
 	{
 		if (list == null || list.Count == 0) {
 			return;
 		}
 		EventDelegate[] copy = list.ToArray();
 		for (int i = 0; i < copy.Length; ++i) {
-			if (copy[i] != null) {
-				copy[i].Execute();
+			if (copy[i] != null && copy[i].mCallback != null) {
+				copy[i].mCallback();
 			}
 		}
 	}
@@ -249,85 +140,35 @@ public class EventDelegate
 
 /// <summary>
 /// Base of the tweeners. A tweener plays while it is enabled, in its current direction (forward
-/// at first). Its factor moves from 0 to 1 over duration seconds after delay, eased by method.
-/// Once: at the end it samples the end, disables itself and runs onFinished. Loop wraps around;
-/// PingPong turns around.
+/// at first), on unscaled time. Its factor moves from 0 to 1 over duration seconds, eased by
+/// method. Once: at the end it samples the end, disables itself and runs onFinished. PingPong
+/// turns around.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public enum Style
 	{
 		Once,
-		Loop,
 		PingPong,
 	}
 
 	public enum Method
 	{
 		Linear,
-		EaseIn,
 		EaseOut,
-		EaseInOut,
-		BounceIn,
-		BounceOut,
 	}
 
 	public Style style = Style.Once;
 	public Method method = Method.Linear;
-	public float delay;
 	public float duration = 1f;
-	public bool ignoreTimeScale = true;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	private float mFactor;
 	private int mDirection = 1;
-	private bool mStarted;
-	private float mDelayLeft;
 
-	/// <summary>
-	/// Where the tween is, 0 (from) to 1 (to), before easing.
-	/// </summary>
-	public float tweenFactor
+	void Update()
 	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
-	/// <summary>
-	/// True while it plays (or would play) toward 1.
-	/// </summary>
-	public bool isForward
-	{
-		get { return mDirection > 0; }
-	}
-
-	protected virtual void Awake()
-	{
-		// Each copy gets its own list, as Unity's serialiser gives it.
-		onFinished = (onFinished != null) ? new List<EventDelegate>(onFinished) : new List<EventDelegate>();
-	}
-
-	protected virtual void OnDisable()
-	{
-		mStarted = false;
-	}
-
-	protected virtual void Update()
-	{
-		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-		if (!mStarted) {
-			mStarted = true;
-			mDelayLeft = delay;
-		}
-		if (mDelayLeft > 0f) {
-			mDelayLeft -= delta;
-			if (mDelayLeft > 0f) {
-				return;
-			}
-			delta = -mDelayLeft;
-			mDelayLeft = 0f;
-		}
-
+		float delta = Time.unscaledDeltaTime;
 		if (duration <= 0f) {
 			if (style == Style.Once) {
 				mFactor = (mDirection > 0) ? 1f : 0f;
@@ -338,11 +179,7 @@ public abstract class UITweener : MonoBehaviour
 			mFactor += mDirection * delta / duration;
 		}
 
-		if (style == Style.Loop) {
-			if (mFactor > 1f || mFactor < 0f) {
-				mFactor -= (float)System.Math.Floor(mFactor);
-			}
-		} else if (style == Style.PingPong) {
+		if (style == Style.PingPong) {
 			if (mFactor > 1f) {
 				float over = mFactor - (float)System.Math.Floor(mFactor);
 				mFactor = 1f - over;
@@ -357,21 +194,19 @@ public abstract class UITweener : MonoBehaviour
 		bool finished = style == Style.Once && ((mDirection > 0 && mFactor >= 1f) || (mDirection < 0 && mFactor <= 0f));
 		if (finished) {
 			mFactor = Mathf.Clamp01(mFactor);
-			Sample(mFactor, true);
+			Sample(mFactor);
 			enabled = false;
 			EventDelegate.Execute(onFinished);
 		} else {
-			Sample(mFactor, false);
+			Sample(mFactor);
 		}
 	}
 
-	/// <summary>
-	/// Applies the eased value for the given factor.
-	/// </summary>
-	public void Sample(float factor, bool isFinished)
+	// Applies the eased value for the given factor; EaseOut is a quarter sine.
+	private void Sample(float factor)
 	{
-		float val = Ease(method, Mathf.Clamp01(factor));
-		OnUpdate(val, isFinished);
+		float t = Mathf.Clamp01(factor);
+		OnUpdate(method == Method.EaseOut ? Mathf.Sin(0.5f * Mathf.PI * t) : t);
 	}
 
 	public void PlayForward()
@@ -393,54 +228,7 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
-	/// <summary>
-	/// Jumps back to the start of the current direction (0 forward, 1 reverse) and samples it.
-	/// </summary>
-	public void ResetToBeginning()
-	{
-		mStarted = false;
-		mFactor = (mDirection < 0) ? 1f : 0f;
-		Sample(mFactor, false);
-	}
-
-	protected abstract void OnUpdate(float factor, bool isFinished);
-
-	private static float Ease(Method m, float t)
-	{
-		switch (m) {
-		case Method.EaseIn:
-			return 1f - Mathf.Cos(0.5f * Mathf.PI * t);
-		case Method.EaseOut:
-			return Mathf.Sin(0.5f * Mathf.PI * t);
-		case Method.EaseInOut:
-			return 0.5f - 0.5f * Mathf.Cos(Mathf.PI * t);
-		case Method.BounceIn:
-			return 1f - BounceOut(1f - t);
-		case Method.BounceOut:
-			return BounceOut(t);
-		default:
-			return t;
-		}
-	}
-
-	// Rises to 1, then makes three shrinking hops that each touch 1 again.
-	private static float BounceOut(float t)
-	{
-		const float k = 7.5625f;
-		if (t < 1f / 2.75f) {
-			return k * t * t;
-		}
-		if (t < 2f / 2.75f) {
-			t -= 1.5f / 2.75f;
-			return k * t * t + 0.75f;
-		}
-		if (t < 2.5f / 2.75f) {
-			t -= 2.25f / 2.75f;
-			return k * t * t + 0.9375f;
-		}
-		t -= 2.625f / 2.75f;
-		return k * t * t + 0.984375f;
-	}
+	protected abstract void OnUpdate(float factor);
 }
 
 /// <summary>
@@ -451,15 +239,9 @@ public class TweenPosition : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	public Vector3 value
+	protected override void OnUpdate(float factor)
 	{
-		get { return transform.localPosition; }
-		set { transform.localPosition = value; }
-	}
-
-	protected override void OnUpdate(float factor, bool isFinished)
-	{
-		value = from * (1f - factor) + to * factor;
+		transform.localPosition = from * (1f - factor) + to * factor;
 	}
 }
 
@@ -471,36 +253,20 @@ public class TweenScale : UITweener
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
 
-	public Vector3 value
+	protected override void OnUpdate(float factor)
 	{
-		get { return transform.localScale; }
-		set { transform.localScale = value; }
-	}
-
-	protected override void OnUpdate(float factor, bool isFinished)
-	{
-		value = from * (1f - factor) + to * factor;
+		transform.localScale = from * (1f - factor) + to * factor;
 	}
 }
 
 /// <summary>
-/// Tweens transform.localRotation between two sets of Euler angles, lerping each angle.
+/// A rotation tweener. The game only looks one up to disable it and none is made here, so it
+/// keeps no angles and turns nothing.
 /// </summary>
 public class TweenRotation : UITweener
 {
-	public Vector3 from;
-	public Vector3 to;
-
-	public Quaternion value
+	protected override void OnUpdate(float factor)
 	{
-		get { return transform.localRotation; }
-		set { transform.localRotation = value; }
-	}
-
-	protected override void OnUpdate(float factor, bool isFinished)
-	{
-		Vector3 angles = from * (1f - factor) + to * factor;
-		value = Quaternion.Euler(angles);
 	}
 }
 
@@ -510,31 +276,20 @@ public class TweenRotation : UITweener
 /// </summary>
 public static class NGUITools
 {
-	public static float soundVolume = 1f;
-
 	private static AudioSource mSource;
 
 	public static AudioSource PlaySound(AudioClip clip)
 	{
-		return PlaySound(clip, 1f, 1f);
-	}
-
-	public static AudioSource PlaySound(AudioClip clip, float volume)
-	{
-		return PlaySound(clip, volume, 1f);
+		return PlaySound(clip, 1f);
 	}
 
 	/// <summary>
-	/// Plays the clip once at volume × soundVolume. Returns null for a null clip or a volume of
-	/// 0.01 or less, as NGUI does.
+	/// Plays the clip once at volume. Returns null for a null clip or a volume of 0.01 or less, as
+	/// NGUI does.
 	/// </summary>
-	public static AudioSource PlaySound(AudioClip clip, float volume, float pitch)
+	public static AudioSource PlaySound(AudioClip clip, float volume)
 	{
-		if (clip == null) {
-			return null;
-		}
-		volume *= soundVolume;
-		if (volume <= 0.01f) {
+		if (clip == null || volume <= 0.01f) {
 			return null;
 		}
 		if (mSource == null) {
@@ -542,7 +297,6 @@ public static class NGUITools
 			Object.DontDestroyOnLoad(go);
 			mSource = go.AddComponent<AudioSource>();
 		}
-		mSource.pitch = pitch;
 		mSource.PlayOneShot(clip, volume);
 		return mSource;
 	}

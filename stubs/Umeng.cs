@@ -22,9 +22,9 @@ namespace Umeng {
 
 	public class GA {
 
+		// Only the source the game pays through; Umeng numbers them from Source1 = 1.
 		public enum PaySource {
-			Source1 = 1, Source2, Source3, Source4, Source5, Source6, Source7, Source8, Source9, Source10,
-			Source11, Source12, Source13, Source14, Source15, Source16, Source17, Source18, Source19, Source20
+			Source9 = 9
 		}
 
 		public static void StartLevel(string level) {

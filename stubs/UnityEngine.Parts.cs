@@ -12,7 +12,6 @@ namespace UnityEngine
 	public abstract class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger = true;
 		public Vector3 center = Vector3.zero;
 		internal abstract Vector3 Half { get; }
 		internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
@@ -110,14 +109,13 @@ namespace UnityEngine
 		public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex)
 		{
 			if (string.IsNullOrEmpty(state)) return new AnimationInfo[0];
-			return new AnimationInfo[] { new AnimationInfo { clip = new AnimationClip { name = state }, weight = 1f } };
+			return new AnimationInfo[] { new AnimationInfo { clip = new AnimationClip { name = state } } };
 		}
 	}
 
 	public struct AnimationInfo
 	{
 		public AnimationClip clip;
-		public float weight;
 	}
 
 	public sealed class AnimationClip : Object { }
@@ -128,7 +126,6 @@ namespace UnityEngine
 	{
 		public string name;
 		public float speed = 1f;
-		public bool enabled;
 	}
 
 	/// <summary>Legacy animation: named states with their speed, and the clip playing now and queued.</summary>
@@ -146,12 +143,8 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public bool isPlaying { get { return playing != null; } }
-		public bool Play(string name) { playing = name; this[name].enabled = true; return true; }
-		public bool Play() { return Play(playing ?? "default"); }
 		public void CrossFadeQueued(string name, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers)
 		{
-			this[name].enabled = true;
 			if (playing == null || queue == QueueMode.PlayNow) playing = name;
 			else queued.Add(name);
 		}
@@ -170,13 +163,7 @@ namespace UnityEngine
 		public AudioClip lastOneShot;
 		public void Play() { isPlaying = clip != null; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; time = 0f; }
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip != null) lastOneShot = clip; }
-	}
-
-	public sealed class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
 	}
 
 	public sealed class ParticleSystem : Component
@@ -203,13 +190,10 @@ namespace UnityEngine
 	}
 
 	/// <summary>Art placeholders: named, blank.</summary>
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 	public sealed class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 	public sealed class AudioClip : Object
 	{

@@ -291,16 +291,6 @@ namespace UnityEngine
 				}
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string method, float time)
-		{
-			StartCoroutine(owner, InvokeLater(owner, method, time), null);
-		}
-		static IEnumerator InvokeLater(MonoBehaviour owner, string method, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Call(FindMethod(owner.GetType(), method, null), owner);
-		}
-
 		// ---- instantiate and destroy -------------------------------------------------------------------
 
 		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
@@ -329,7 +319,6 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(source.name);
 			go.tag = source.tag;
-			go.layer = source.layer;
 			go.activeFlag = source.activeFlag;
 			map[source] = go;
 			Transform st = source.transform, t = go.transform;
@@ -603,20 +592,18 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 		internal static void Advance(float dt)
 		{
 			frameCount++;
 			unscaledDeltaTime = dt;
-			realtimeSinceStartup += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 		}
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+			time = deltaTime = unscaledDeltaTime = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 		}
@@ -661,7 +648,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class Application
@@ -669,7 +656,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isPlaying { get { return true; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-		public static string loadedLevelName { get { return Engine.LoadedScene; } }
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 		public static void Quit() { Debug.Log("Application.Quit"); Engine.QuitRequested = true; }
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }

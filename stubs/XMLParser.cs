@@ -1,8 +1,8 @@
 // Stand-in for the XMLParser Unity script (XMLParser, XMLNode, XMLNodeList). The parsing is handed
 // to System.Xml.Linq. A node is read with paths of '>'-separated steps: a tag name gives the list of
-// child elements with that name, a number picks one node of a list, "@name" gives an attribute and
-// "_text" an element's text. For example "ROOT>0>table>3>@level" is the level attribute of the
-// fourth <table> in the first <ROOT>. A path that leads nowhere gives null.
+// child elements with that name, a number picks one node of a list and "@name" gives an attribute.
+// For example "ROOT>0>table>3>@level" is the level attribute of the fourth <table> in the first
+// <ROOT>. A path that leads nowhere gives null.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -19,7 +19,7 @@ public class XMLNode {
 
 	private readonly XContainer _container;
 
-	public XMLNode(XContainer container) {
+	internal XMLNode(XContainer container) {
 		_container = container;
 	}
 
@@ -62,9 +62,6 @@ public class XMLNode {
 				XElement element = container as XElement;
 				XAttribute attribute = element != null ? element.Attribute(step.Substring(1)) : null;
 				current = attribute != null ? attribute.Value : null;
-			} else if(step == "_text") {
-				XElement element = container as XElement;
-				current = element != null ? element.Value : null;
 			} else {
 				List<XElement> children = container.Elements(step).ToList();
 				current = children.Count > 0 ? children : null;
