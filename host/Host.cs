@@ -84,8 +84,7 @@ public static class Host
 	/// <summary>Taps the newest active object with that name or path, as NGUI's OnClick; a disabled collider ignores it.</summary>
 	public static bool Click(string name)
 	{
-		GameObject target = Engine.AllObjects.LastOrDefault(go => go.activeInHierarchy
-			&& (go.name == name || ("/" + Engine.PathOf(go)).EndsWith("/" + name, StringComparison.Ordinal)));
+		GameObject target = Engine.AllObjects.LastOrDefault(go => go.activeInHierarchy && Engine.Named(go, name));
 		if (target == null) {
 			Out("no active object " + name);
 			return false;

@@ -54,15 +54,17 @@ namespace UnityEngine
 		internal static GameObject Find(string name)
 		{
 			foreach (GameObject go in Live())
-				if (go.activeInHierarchy && (go.name == name || ("/" + PathOf(go)).EndsWith("/" + name.TrimStart('/'), StringComparison.Ordinal)))
-					return go;
+				if (go.activeInHierarchy && Named(go, name)) return go;
 			return null;
 		}
-		public static string PathOf(GameObject go)
+
+		/// <summary>The object has that name, or its path ends with "a/b/name".</summary>
+		public static bool Named(GameObject go, string name)
 		{
-			string p = go.name;
-			for (Transform t = go.transform.parent; t != null; t = t.parent) p = t.gameObject.name + "/" + p;
-			return p;
+			if (go.name == name) return true;
+			string path = go.name;
+			for (Transform t = go.transform.parent; t != null; t = t.parent) path = t.gameObject.name + "/" + path;
+			return ("/" + path).EndsWith("/" + name.TrimStart('/'), StringComparison.Ordinal);
 		}
 
 		internal static Component AddComponent(GameObject go, Type type)
