@@ -1112,9 +1112,7 @@ public class ControllerSkills : MonoBehaviour {
 					soundIndex = 11;				
 					if(AdjustPropority(SkillPriority.LOWEST))
 					{
-						// The thorn skill is started from an IEnumerator, unlike the other skills,
-						// which are started by name.
-						StartCoroutine(ThornObstaclesSkill());
+						StartCoroutine("ThornObstaclesSkill");
 					}
 					break;
 				case "CLP" :

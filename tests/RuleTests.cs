@@ -412,6 +412,20 @@ public class SkillRuleTests : RuleHarness
 		Assert.True(Shown("JellyGreenSafe(Clone)"));
 	}
 
+	// Issue 14: the thorn runs by name, so the next skill's cancel stops its timer.
+	[Fact]
+	public void AThornFollowedByAMagnetLeavesTheMagnetItsFullTime()
+	{
+		Play(1);
+		Hit("Obstacles/THO");
+		Do("wait 1");
+		Hit("Props/MC");
+		Do("wait 5.8");
+		Assert.Equal("MC", Skills.CurrentSkillName);
+		Do("wait 0.3");
+		Assert.Equal("null", Skills.CurrentSkillName);
+	}
+
 	[Fact]
 	public void PitayaEndsAfterItsTimeRestoringCameraAndCollider()
 	{
