@@ -42,8 +42,8 @@ public static class GameScenes
 
 		Player player = PlayerObject(main, bottom, board);
 
-		// UI camera with the HUD, pause menu, continue panel and end panel.
-		GameObject ui = Obj("Camera", null, "UICamera");
+		// UI camera with the HUD, pause menu, continue panel and end panel, apart from the play field as its own layer is.
+		GameObject ui = Obj("Camera", null, "UICamera", 1000f);
 		ui.AddComponent<Camera>();
 		ButtonEvent buttons = ui.AddComponent<ButtonEvent>();
 		GameScene scene = ui.AddComponent<GameScene>();

@@ -81,8 +81,16 @@ public static class Host
 		return true;
 	}
 
-	/// <summary>Taps the newest active object with that name or path, as NGUI's OnClick; a disabled collider ignores it.</summary>
+	/// <summary>Taps the newest active object with that name or path, as NGUI's OnClick: inside a frame, after its
+	/// pending Starts. A disabled collider or a widget off the screen ignores it.</summary>
 	public static bool Click(string name)
+	{
+		bool tapped = false;
+		Engine.Step(() => tapped = Tap(name));
+		return tapped;
+	}
+
+	static bool Tap(string name)
 	{
 		GameObject target = Engine.AllObjects.LastOrDefault(go => go.activeInHierarchy && Engine.Named(go, name));
 		if (target == null) {
@@ -92,15 +100,20 @@ public static class Host
 		Collider c = target.GetComponent<Collider>();
 		if (c != null && !c.enabled) {
 			Out(name + " does not respond");
-			Engine.Step();
+			return false;
+		}
+		// The screen is Screen.width x Screen.height pixels around the UI root.
+		Vector3 p = target.transform.root.InverseTransformPoint(target.transform.position);
+		if (Math.Abs(p.x) > Screen.width / 2f || Math.Abs(p.y) > Screen.height / 2f) {
+			Out(name + " is off screen");
 			return false;
 		}
 		target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
-		Engine.Step();
 		return true;
 	}
 
-	/// <summary>The screen: the scene, the menu Animator's state, and every active label, sprite and texture.</summary>
+	/// <summary>The screen: the scene, the menu Animator's state, every active label, sprite (with its depth and tint
+	/// when set), texture and slider, and in GameScene the flyer against the main camera.</summary>
 	public static string Show()
 	{
 		StringBuilder sb = new StringBuilder("screen " + Engine.LoadedScene);
@@ -111,10 +124,27 @@ public static class Host
 				if (b != null && !b.enabled) continue;
 				if (c is Animator) sb.Append("\n  animator " + ((Animator)c).state);
 				else if (c is UILabel) sb.Append("\n  label " + go.name + ": " + ((UILabel)c).text);
-				else if (c is UISprite) sb.Append("\n  sprite " + go.name + ": " + ((UISprite)c).spriteName);
+				else if (c is UISprite) {
+					UISprite sprite = (UISprite)c;
+					Color k = sprite.color;
+					sb.Append("\n  sprite " + go.name + ": " + sprite.spriteName);
+					if (sprite.depth != 0) sb.Append(" depth " + sprite.depth);
+					if (k.r != 1f || k.g != 1f || k.b != 1f) sb.Append(" color " + Num(k.r) + "," + Num(k.g) + "," + Num(k.b));
+				}
 				else if (c is UITexture && ((UITexture)c).mainTexture != null) sb.Append("\n  texture " + go.name + ": " + ((UITexture)c).mainTexture.name);
+				else if (c is UISlider) sb.Append("\n  slider " + go.name + ": " + Num(((UISlider)c).value));
 			}
 		}
+		GameObject flyer = GameObject.FindWithTag("Player");
+		if (flyer != null && Camera.main != null) {
+			Vector3 p = flyer.transform.position - Camera.main.transform.position;
+			sb.Append("\n  flyer x " + Num(p.x) + " y " + Num(p.y) + " scale " + Num(flyer.transform.localScale.x));
+		}
 		return sb.ToString();
+	}
+
+	static string Num(float v)
+	{
+		return v.ToString("0.##", CultureInfo.InvariantCulture);
 	}
 }

@@ -470,8 +470,9 @@ namespace UnityEngine
 
 		// ---- frames and scenes -------------------------------------------------------------------
 
-		/// <summary>Runs one frame: Start, Update, coroutines, triggers, LateUpdate, destroys, then a pending scene load.</summary>
-		public static void Step()
+		/// <summary>Runs one frame: Start, the input (as NGUI's touch, after the pending Starts), Update, coroutines,
+		/// triggers, LateUpdate, destroys, then a pending scene load.</summary>
+		public static void Step(Action input = null)
 		{
 			Time.Advance(FrameTime);
 			GameObject[] snapshot = objects.ToArray();
@@ -484,6 +485,7 @@ namespace UnityEngine
 					mb.started = true;
 					Call(HooksOf(mb.GetType()).Start, mb);
 				}
+			if (input != null) input();
 			foreach (MonoBehaviour mb in scripts)
 				if (Eligible(mb) && mb.started) Call(HooksOf(mb.GetType()).Update, mb);
 			StepCoroutines();

@@ -90,6 +90,9 @@ public class GameTests : Harness
 		Assert.Equal("Level1", SpriteName("Level1"));
 		Assert.Equal("lock2", SpriteName("Level2"));
 		Assert.Equal("lock4", SpriteName("Level4"));
+		// Issue 13: the level buttons lie off the screen until a chapter slides in.
+		Do("click L5");
+		Assert.Equal("LevelScene", Engine.LoadedScene);
 		Do("click Level2");
 		Assert.Equal(GameString.STR_LEVEL2_LOCK, Tooltip());
 		CloseTooltips();
@@ -399,7 +402,12 @@ public class GameTests : Harness
 		Play();
 		Do("click PauseButton");
 		Assert.Null(Find("PauseMenu"));
-		Do("wait 5.7", "click PauseButton");
+		// Issue 13: the flyer at its start point does not touch the pause menu's buttons.
+		Do("wait 1", "pause");
+		Assert.True(Find("ContinueButton") != null);
+		Do("click ContinueButton");
+		Assert.Null(Find("PauseMenu"));
+		Do("wait 4.7", "click PauseButton");
 		Assert.True(Find("PauseMenu") != null);
 		Assert.Equal(0f, Time.timeScale);
 		float y = MainCamera.position.y;

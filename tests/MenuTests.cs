@@ -300,6 +300,16 @@ public class MenuTests : Harness
 			.Where(f => f.Name.StartsWith("STR_LOADING_TIPS")).Select(f => (string)f.GetValue(null)));
 	}
 
+	// Issue 13: a tap comes inside a frame, after the Starts of the scene that just loaded.
+	[Fact]
+	public void StartButtonAsTheFirstTapReachesTheStartedMenu()
+	{
+		Host.Boot();
+		Do("click StartButton", "wait 1.5");
+		Assert.Empty(Engine.Errors);
+		Assert.Equal("LevelScene", Engine.LoadedScene);
+	}
+
 	[Fact]
 	public void YdmmBillingGoesToTheWinBillingSubscriber()
 	{
