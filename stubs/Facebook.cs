@@ -1,6 +1,6 @@
 // Stand-in for the Facebook Unity SDK (FB, FBResult and its delegates). Nobody signs in and nothing
 // is posted: each call is logged and answered at once with the JSON text Facebook would send back.
-// Feed answers {"id":"1000_N"}; AppRequest answers {"request":"N","to":[friend ids]}. Only the
+// Feed answers {"id":"1000_N"}; AppRequest answers {"request":"N"}. Only the
 // parameters the game passes are kept.
 using System.Collections.Generic;
 using System.Text.Json;
@@ -22,8 +22,6 @@ public class FBResult {
 
 public static class FB {
 
-	// Friends an app request goes to.
-	private static readonly string[] Friends = { "100001", "100002", "100003" };
 	private static int _postCount = 0;
 	private static int _requestCount = 0;
 
@@ -46,9 +44,9 @@ public static class FB {
 	public static void AppRequest(string message, string title, FacebookDelegate callback) {
 		_requestCount++;
 		string request = (900000 + _requestCount).ToString();
-		Debug.Log("Facebook AppRequest: " + request + " " + title + " | " + message + " to " + string.Join(",", Friends));
+		Debug.Log("Facebook AppRequest: " + request + " " + title + " | " + message);
 		if(callback != null) {
-			callback(new FBResult(JsonSerializer.Serialize(new Dictionary<string, object> { { "request", request }, { "to", Friends } })));
+			callback(new FBResult(JsonSerializer.Serialize(new Dictionary<string, object> { { "request", request } })));
 		}
 	}
 }

@@ -1,8 +1,8 @@
 // Stand-in for Anti-Cheat Toolkit's ObscuredPrefs (CodeStage.AntiCheat.ObscuredTypes).
 // Nothing is obscured: values are kept as "key=value" lines in a plain text file so they survive a
 // restart. The environment variable FATFLYER_PREFS names the file (default "fatflyer.prefs" in the
-// current directory). It is read again on each access, and the file is reloaded when the variable
-// names another file or the file was changed or removed by someone else. Every Set writes the file.
+// current directory). It is read again on each access, and the file is loaded when the variable
+// names another file. Every Set writes the file.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,11 +13,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes {
 
 	public static class ObscuredPrefs {
 
-		private static readonly object _lock = new object();
 		private static Dictionary<string, string> _values = new Dictionary<string, string>();
 		private static string _loadedPath;
-		private static DateTime _loadedStamp;
-		private static long _loadedLength = -1;
 
 		public static int GetInt(string key, int defaultValue) {
 			int result;
@@ -68,28 +65,23 @@ namespace CodeStage.AntiCheat.ObscuredTypes {
 		}
 
 		private static string Get(string key) {
-			lock(_lock) {
-				Refresh();
-				string value;
-				return _values.TryGetValue(key, out value) ? value : null;
-			}
+			Refresh();
+			string value;
+			return _values.TryGetValue(key, out value) ? value : null;
 		}
 
 		private static void Set(string key, string value) {
-			lock(_lock) {
-				Refresh();
-				_values[key] = value;
-				StringBuilder sb = new StringBuilder();
-				foreach(KeyValuePair<string, string> pair in _values) {
-					sb.Append(Escape(pair.Key)).Append('=').Append(Escape(pair.Value)).Append('\n');
-				}
-				string dir = Path.GetDirectoryName(_loadedPath);
-				if(!string.IsNullOrEmpty(dir)) {
-					Directory.CreateDirectory(dir);
-				}
-				File.WriteAllText(_loadedPath, sb.ToString(), new UTF8Encoding(false));
-				Stamp();
+			Refresh();
+			_values[key] = value;
+			StringBuilder sb = new StringBuilder();
+			foreach(KeyValuePair<string, string> pair in _values) {
+				sb.Append(Escape(pair.Key)).Append('=').Append(Escape(pair.Value)).Append('\n');
 			}
+			string dir = Path.GetDirectoryName(_loadedPath);
+			if(!string.IsNullOrEmpty(dir)) {
+				Directory.CreateDirectory(dir);
+			}
+			File.WriteAllText(_loadedPath, sb.ToString(), new UTF8Encoding(false));
 		}
 
 		private static string CurrentPath() {
@@ -100,16 +92,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes {
 			return Path.GetFullPath(path);
 		}
 
-		// Reloads when the file named is another one, or when it changed since it was last read or written.
+		// Loads the file when the file named is another one.
 		private static void Refresh() {
 			string path = CurrentPath();
 			if(path == _loadedPath) {
-				FileInfo info = new FileInfo(path);
-				long length = info.Exists ? info.Length : -1;
-				DateTime stamp = info.Exists ? info.LastWriteTimeUtc : DateTime.MinValue;
-				if(length == _loadedLength && stamp == _loadedStamp) {
-					return;
-				}
+				return;
 			}
 			_loadedPath = path;
 			_values = new Dictionary<string, string>();
@@ -121,13 +108,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes {
 					}
 				}
 			}
-			Stamp();
-		}
-
-		private static void Stamp() {
-			FileInfo info = new FileInfo(_loadedPath);
-			_loadedLength = info.Exists ? info.Length : -1;
-			_loadedStamp = info.Exists ? info.LastWriteTimeUtc : DateTime.MinValue;
 		}
 
 		// Backslash, '=' and line breaks are written as \\, \=, \n and \r.

@@ -10,24 +10,21 @@ using System.Threading;
 
 public static class TimeServer {
 
-	private static readonly object _lock = new object();
 	private static string _url;
 
 	// Returns the URL to ask, e.g. "http://127.0.0.1:41234/time.asp"; later calls return the same.
 	public static string Start() {
-		lock(_lock) {
-			if(_url == null) {
-				TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-				listener.Start();
-				int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-				Thread thread = new Thread(() => Serve(listener));
-				thread.IsBackground = true;
-				thread.Name = "TimeServer";
-				thread.Start();
-				_url = "http://127.0.0.1:" + port + "/time.asp";
-			}
-			return _url;
+		if(_url == null) {
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			Thread thread = new Thread(() => Serve(listener));
+			thread.IsBackground = true;
+			thread.Name = "TimeServer";
+			thread.Start();
+			_url = "http://127.0.0.1:" + port + "/time.asp";
 		}
+		return _url;
 	}
 
 	private static string Body() {

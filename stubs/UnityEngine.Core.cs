@@ -46,7 +46,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		readonly Transform _transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -105,7 +104,6 @@ namespace UnityEngine
 		{
 			Engine.SendMessage(this, methodName, value, options);
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
 		public static GameObject FindWithTag(string tag)
@@ -135,7 +133,6 @@ namespace UnityEngine
 		public Collider collider { get { return _gameObject.GetComponent<Collider>(); } }
 		public Renderer renderer { get { return _gameObject.GetComponent<Renderer>(); } }
 		public ParticleSystem particleSystem { get { return _gameObject.GetComponent<ParticleSystem>(); } }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
@@ -143,7 +140,6 @@ namespace UnityEngine
 		{
 			_gameObject.SendMessage(methodName, value, options);
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 	}
 
 	public class Behaviour : Component
@@ -260,16 +256,8 @@ namespace UnityEngine
 		}
 		public Vector3 lossyScale { get { return _parent != null ? Vector3.Scale(_parent.lossyScale, localScale) : localScale; } }
 
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
-		}
-		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
+		public void Translate(Vector3 translation) { position += rotation * translation; }
+		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) { localRotation = localRotation * Quaternion.Euler(eulers); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
 
@@ -285,11 +273,8 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
-	public enum Space { World, Self }
+	public enum Space { Self }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

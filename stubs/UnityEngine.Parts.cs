@@ -12,9 +12,8 @@ namespace UnityEngine
 	public abstract class Collider : Component
 	{
 		public bool enabled = true;
-		public Vector3 center = Vector3.zero;
 		internal abstract Vector3 Half { get; }
-		internal Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
+		internal Vector3 WorldCenter { get { return transform.position; } }
 
 		internal bool Overlaps(Collider other)
 		{
@@ -66,7 +65,6 @@ namespace UnityEngine
 	/// <summary>An orthographic camera over Screen.width x Screen.height pixels, without rotation.</summary>
 	public sealed class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		public static Camera main
@@ -120,7 +118,7 @@ namespace UnityEngine
 
 	public sealed class AnimationClip : Object { }
 
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+	public enum QueueMode { CompleteOthers = 0 }
 
 	public sealed class AnimationState
 	{
@@ -128,12 +126,10 @@ namespace UnityEngine
 		public float speed = 1f;
 	}
 
-	/// <summary>Legacy animation: named states with their speed, and the clip playing now and queued.</summary>
+	/// <summary>Legacy animation: named states with their speed.</summary>
 	public sealed class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public string playing;
-		public readonly List<string> queued = new List<string>();
 
 		public AnimationState this[string name]
 		{
@@ -143,11 +139,7 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public void CrossFadeQueued(string name, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers)
-		{
-			if (playing == null || queue == QueueMode.PlayNow) playing = name;
-			else queued.Add(name);
-		}
+		public void CrossFadeQueued(string name, float fadeLength = 0.3f, QueueMode queue = QueueMode.CompleteOthers) { }
 	}
 
 	/// <summary>Keeps what would play: no sound output.</summary>
@@ -160,22 +152,19 @@ namespace UnityEngine
 		public float minDistance = 1f;
 		public float time;
 		public bool isPlaying { get; private set; }
-		public AudioClip lastOneShot;
 		public void Play() { isPlaying = clip != null; }
 		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (clip != null) lastOneShot = clip; }
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
 	}
 
 	public sealed class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Material _material;
 		public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
@@ -186,7 +175,6 @@ namespace UnityEngine
 	{
 		public Texture mainTexture;
 		public int renderQueue = 2000;
-		public Color color = Color.white;
 	}
 
 	/// <summary>Art placeholders: named, blank.</summary>
@@ -207,27 +195,20 @@ namespace UnityEngine
 	}
 
 	/// <summary>A real HTTP GET; a coroutine that yields it resumes when it is done.</summary>
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<string> task;
-		public readonly string url;
 
-		public WWW(string url)
-		{
-			this.url = url;
-			task = client.GetStringAsync(url);
-		}
+		public WWW(string url) { task = client.GetStringAsync(url); }
 		public bool isDone { get { return task.IsCompleted; } }
 		public string text { get { return task.Status == TaskStatus.RanToCompletion ? task.Result : string.Empty; } }
-		public string error { get { return task.IsFaulted ? task.Exception.InnerException.Message : null; } }
 		// Frames run faster than the clock, so the frame that checks a request waits for its answer.
 		internal bool WaitDone()
 		{
 			try { task.Wait(TimeSpan.FromSeconds(10)); } catch (AggregateException) { }
 			return true;
 		}
-		public void Dispose() { }
 	}
 
 	/// <summary>The Java side is not there: a static call is logged.</summary>
@@ -241,9 +222,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		A = 97, D = 100, S = 115, W = 119,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Home = 278, Menu = 319,
-		Mouse0 = 323
+		Escape = 27, A = 97, D = 100, Home = 278, Menu = 319
 	}
 }

@@ -80,7 +80,7 @@ namespace UnityEngine
 
 		sealed class Hooks
 		{
-			public MethodInfo Awake, OnEnable, OnDisable, Start, Update, LateUpdate, OnDestroy, OnTriggerEnter, OnApplicationPause;
+			public MethodInfo Awake, Start, Update, OnDestroy, OnTriggerEnter, OnApplicationPause;
 		}
 		static readonly Dictionary<Type, Hooks> hooks = new Dictionary<Type, Hooks>();
 		static Hooks HooksOf(Type t)
@@ -88,9 +88,7 @@ namespace UnityEngine
 			Hooks h;
 			if (hooks.TryGetValue(t, out h)) return h;
 			h = new Hooks {
-				Awake = FindMethod(t, "Awake", null), OnEnable = FindMethod(t, "OnEnable", null),
-				OnDisable = FindMethod(t, "OnDisable", null), Start = FindMethod(t, "Start", null),
-				Update = FindMethod(t, "Update", null), LateUpdate = FindMethod(t, "LateUpdate", null),
+				Awake = FindMethod(t, "Awake", null), Start = FindMethod(t, "Start", null), Update = FindMethod(t, "Update", null),
 				OnDestroy = FindMethod(t, "OnDestroy", null), OnTriggerEnter = FindMethod(t, "OnTriggerEnter", typeof(Collider)),
 				OnApplicationPause = FindMethod(t, "OnApplicationPause", true)
 			};
@@ -140,12 +138,9 @@ namespace UnityEngine
 		static void Wake(Component c)
 		{
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb == null || mb.destroyed) return;
-			if (!mb.awoken) {
-				mb.awoken = true;
-				Call(HooksOf(mb.GetType()).Awake, mb);
-			}
-			if (mb.Enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Call(HooksOf(mb.GetType()).OnEnable, mb);
+			if (mb == null || mb.destroyed || mb.awoken) return;
+			mb.awoken = true;
+			Call(HooksOf(mb.GetType()).Awake, mb);
 		}
 
 		static void WakeTree(GameObject go)
@@ -171,12 +166,8 @@ namespace UnityEngine
 
 		static void Sleep(GameObject go)
 		{
-			foreach (Component c in go.components.ToArray()) {
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null) continue;
-				StopCoroutines(mb, null);
-				if (mb.awoken && mb.Enabled) Call(HooksOf(mb.GetType()).OnDisable, mb);
-			}
+			foreach (Component c in go.components.ToArray())
+				if (c is MonoBehaviour) StopCoroutines((MonoBehaviour)c, null);
 			foreach (Transform child in go.transform.children.ToArray())
 				if (child.gameObject.activeFlag) Sleep(child.gameObject);
 		}
@@ -186,7 +177,6 @@ namespace UnityEngine
 			MonoBehaviour mb = b as MonoBehaviour;
 			if (mb == null || mb.gameObject == null || !mb.gameObject.activeInHierarchy || deferAwake > 0) return;
 			if (mb.Enabled) Wake(mb);
-			else if (mb.awoken) Call(HooksOf(mb.GetType()).OnDisable, mb);
 		}
 
 		// ---- messages -------------------------------------------------------------------
@@ -392,7 +382,6 @@ namespace UnityEngine
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb != null) {
 					StopCoroutines(mb, null);
-					if (mb.awoken && mb.Enabled && mb.gameObject.activeInHierarchy) Call(HooksOf(mb.GetType()).OnDisable, mb);
 					if (mb.awoken) Call(HooksOf(mb.GetType()).OnDestroy, mb);
 				}
 				c.destroyed = true;
@@ -471,7 +460,7 @@ namespace UnityEngine
 		// ---- frames and scenes -------------------------------------------------------------------
 
 		/// <summary>Runs one frame: Start, the input (as NGUI's touch, after the pending Starts), Update, coroutines,
-		/// triggers, LateUpdate, destroys, then a pending scene load.</summary>
+		/// triggers, destroys, then a pending scene load.</summary>
 		public static void Step(Action input = null)
 		{
 			Time.Advance(FrameTime);
@@ -490,8 +479,6 @@ namespace UnityEngine
 				if (Eligible(mb) && mb.started) Call(HooksOf(mb.GetType()).Update, mb);
 			StepCoroutines();
 			StepPhysics();
-			foreach (MonoBehaviour mb in scripts)
-				if (Eligible(mb) && mb.started) Call(HooksOf(mb.GetType()).LateUpdate, mb);
 			ProcessDestroyQueue();
 			Input.EndFrame();
 			if (pendingScene != null) {
@@ -643,7 +630,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { if (Engine.Log != null) Engine.Log(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message)
 		{
 			string text = "ERROR: " + (message == null ? "Null" : message.ToString());
@@ -653,7 +639,7 @@ namespace UnityEngine
 	}
 
 	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -668,7 +654,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Screen

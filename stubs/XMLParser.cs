@@ -24,7 +24,7 @@ public class XMLNode {
 	}
 
 	public XMLNodeList GetNodeList(string path) {
-		List<XElement> list = Find(path) as List<XElement>;
+		List<XElement> list = Walk(path) as List<XElement>;
 		if(list == null) {
 			return null;
 		}
@@ -36,18 +36,10 @@ public class XMLNode {
 	}
 
 	public string GetValue(string path) {
-		return Find(path) as string;
+		return Walk(path) as string;
 	}
 
 	// Walks the path; each step yields an XContainer, a List<XElement>, a string or null.
-	private object Find(string path) {
-		try {
-			return Walk(path);
-		} catch(System.Xml.XmlException) {
-			return null; // a step that is not a valid XML name
-		}
-	}
-
 	private object Walk(string path) {
 		object current = _container;
 		foreach(string step in path.Split('>')) {

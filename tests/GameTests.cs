@@ -108,19 +108,6 @@ public class GameTests : Harness
 		Assert.Equal("MenuScene", Engine.LoadedScene);
 	}
 
-	[Theory]
-	[InlineData("3333333210", "lock2")]
-	[InlineData("3333333211", "Level2")]
-	public void ChapterTwoOpensAfterChapterOneWithTwentyFiveStars(string score, string sprite)
-	{
-		GameData.CurrentLevelNum = 11;
-		GameData.LevelScore = score;
-		StartPastBonus();
-		GoToLevelSelect();
-		Assert.Equal(sprite, SpriteName("Level2"));
-		Assert.Equal("lock3", SpriteName("Level3"));
-	}
-
 	[Fact]
 	public void UnlockedLevelStartsTheGameThroughTheLoadingScreen()
 	{

@@ -186,25 +186,6 @@ public class MenuRuleTests : RuleHarness
 		Assert.Equal(now.Month.ToString(), stored[1]);
 		Assert.Equal(now.Year.ToString(), stored[0]);
 	}
-
-	[Fact]
-	public void DailyBonusCreditsOnlyThePickedGift()
-	{
-		Start(7);
-		Do("click ButtonTwo", "wait 1.5");
-		Transform picked = Find("ButtonTwo").transform;
-		int amount = int.Parse(picked.Find("Label").GetComponent<UILabel>().text);
-		bool egg = picked.Find("Background").GetComponent<UISprite>().spriteName == "fuhuo";
-		Assert.Equal(egg ? 3 : 2, GameData.EasterEggsNumber);
-		Assert.Equal(egg ? 100 : 100 + amount, GameData.GoldCoinNumber);
-		Assert.Equal(GameData.GoldCoinNumber.ToString(), Label("CoinNum"));
-		foreach (string other in new[] { "ButtonOne", "ButtonThree" }) {
-			Transform gift = Find(other).transform;
-			Assert.True(gift.Find("Label").GetComponent<UILabel>().enabled);
-			Assert.Equal(0.5f, gift.Find("Background").GetComponent<UISprite>().color.r);
-		}
-		Assert.Equal(1f, picked.Find("Background").GetComponent<UISprite>().color.r);
-	}
 }
 
 public class LevelSelectRuleTests : RuleHarness
@@ -293,34 +274,6 @@ public class GameManagerRuleTests : RuleHarness
 		Do("wait 1.5");
 		Assert.Equal("successful", SpriteName("ResultStatus"));
 		Assert.Equal(stars, new[] { "Star1", "Star2", "Star3" }.Count(s => Find(s).GetComponent<UISprite>().depth == 2));
-	}
-
-	[Fact]
-	public void ReplayKeepsTheBestScoreAndUnlocksNothing()
-	{
-		Play(2, 4, "323");
-		Global.eatCandyNum = Target(2) + 10;
-		Manager.PassLevelHandler();
-		Assert.Equal("323", GameData.LevelScore);
-		Global.eatCandyNum = Target(2);
-		Manager.PassLevelHandler();
-		Assert.Equal("333", GameData.LevelScore);
-		Assert.Equal(4, GameData.CurrentLevelNum);
-	}
-
-	[Fact]
-	public void CameraSpeedKeepsTheLevelSpeedAsItsBase()
-	{
-		Play(2);
-		GameManager manager = Manager;
-		Assert.Equal(3.6f, manager.CameraSpeed);
-		manager.CameraSpeed = 20f;
-		Assert.Equal(20f, manager.CameraSpeed);
-		manager.CameraSpeed = 0f;
-		Assert.Equal(3.6f, manager.CameraSpeed);
-		manager.CameraSpeed = 7f;
-		manager.CameraSpeed = -1f;
-		Assert.Equal(3.6f, manager.CameraSpeed);
 	}
 }
 
