@@ -45,8 +45,8 @@ public class CandyMoveTo : MonoBehaviour
 						}
 				}
 				Vector3 normal = (targetPos - transform.position).normalized * Time.smoothDeltaTime ;
-				// Moves about 20 units per second toward the target. Translate uses local space,
-				// so a rotated object drifts off the direct line.
-				transform.Translate (normal * 20) ;
+				// Moves about 20 units per second toward the target, in world space, so a rotated
+				// object keeps to the direct line.
+				transform.Translate (normal * 20, Space.World) ;
 		}
 }

@@ -373,6 +373,7 @@ public class ControllerSkills : MonoBehaviour {
 		if(dictObjects.ContainsKey(0))
 		{
 			dictObjects[0].SetActive(false);	
+			dictObjects[0].GetComponent<tk2dSprite>().color = new Color(1,1,1,1);
 			StopCoroutine("JellyGreenSafeDestroyTime");
 			CurrentSkillState("null",SkillPriority.NONE);
 		}
@@ -533,13 +534,15 @@ public class ControllerSkills : MonoBehaviour {
 	/// </summary>
 	private IEnumerator MinitSkill()
 	{
-		CurrentSkillState("MT",SkillPriority.HIGH);
+		// Beside a running LOW skill the state stays that skill's, so it can still be cancelled.
+		bool besideLowSkill = currentSkillPriority == SkillPriority.LOW;
+		if(!besideLowSkill) CurrentSkillState("MT",SkillPriority.HIGH);
 		fruitParticle.Play();
 		playerScript.SetGravityFactor(-0.3f);
 		playerScript.SetFatFactor(-3);
 		yield return new WaitForSeconds(0.01f);//temp for stop unity bug
 		
-		CurrentSkillState("null",SkillPriority.NONE);
+		if(!besideLowSkill) CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
 	
@@ -548,13 +551,15 @@ public class ControllerSkills : MonoBehaviour {
 	/// </summary>
 	private IEnumerator FruitSkill()
 	{
-		CurrentSkillState("FT",SkillPriority.HIGH);
+		// Beside a running LOW skill the state stays that skill's, so it can still be cancelled.
+		bool besideLowSkill = currentSkillPriority == SkillPriority.LOW;
+		if(!besideLowSkill) CurrentSkillState("FT",SkillPriority.HIGH);
 		fruitParticle.Play();
 		playerScript.SetGravityFactor(-0.2f);
 		playerScript.SetFatFactor(-2);
 		yield return new WaitForSeconds(0.01f);//temp for stop unity bug
 	
-		CurrentSkillState("null",SkillPriority.NONE);
+		if(!besideLowSkill) CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
 	private void ReviveSkill()

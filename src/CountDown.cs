@@ -62,7 +62,10 @@ public class CountDown : MonoBehaviour
 						timeCount = 0 ;
 						FreePlayAdVideo () ;
 				} else {
+						// The reduced count is saved with a new stamp, so the next start takes off only
+						// the time that passes after this one.
 						GameData.TimeCount = timeCount ;
+						GameData.TimeTicks = System.DateTime.Now.Ticks ;
 						RefreshTimeLable () ;
 				}
 		}

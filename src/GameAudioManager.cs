@@ -74,10 +74,12 @@ public class GameAudioManager : MonoBehaviour {
 
 	private void SkillAudioPlay()
 	{
-		if(!audioSource[1].isPlaying)
+		// Only a sound that the pause stopped is resumed, once; one that had finished stays off.
+		if(!audioSource[1].isPlaying && skillAudioPlayTime > 0)
 		{
 			audioSource[1].time = skillAudioPlayTime;
 			audioSource[1].Play();
+			skillAudioPlayTime = 0;
 		}
 	}
 

@@ -165,9 +165,8 @@ public class GameData
         set { ObscuredPrefs.SetInt("easterEggsNumber", value);}
     }
     /// <summary>
-    /// Stored as values that are each followed by ";". The default ";;;;" splits into five empty
-    /// strings. Writing four values gives "a;b;c;;", which also splits into five, the last one
-    /// empty.
+    /// Stored as values separated by ";". The default ";;;;" splits into five empty strings.
+    /// Writing four values gives "a;b;c;", which splits into the same four.
     /// </summary>
     public static string [] TheLasttimeToReceiveRewards{
         get {
@@ -177,7 +176,7 @@ public class GameData
         set {
             string str = string.Empty;
             for(int i=0; i < value.Length; i++){
-                str = str + value[i] + ";";
+                str = str + value[i] + (i < value.Length - 1 ? ";" : string.Empty);
             }
             ObscuredPrefs.SetString("theLasttimeToReceiveRewards", str);
         }

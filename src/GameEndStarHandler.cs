@@ -52,9 +52,11 @@ public class GameEndStarHandler : MonoBehaviour {
 
     public void SetStars(int starNum)
     {
-        // Resets first, so a repeated call starts from no visible stars.
+        // Stops a reveal still running and resets first, so a repeated call starts from no
+        // visible stars.
+        StopCoroutine("ShowStars");
         ResetStars();
-        StartCoroutine(ShowStars(starNum));
+        StartCoroutine("ShowStars", starNum);
     }
     public void ResetStars()
     {

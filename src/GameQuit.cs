@@ -18,8 +18,7 @@ public class GameQuit : MonoBehaviour {
 		
 		GameObject[] objs = GameObject.FindGameObjectsWithTag("GameQuit");
 		if (objs.Length > 1) {//有重复物体，销毁最后进入的一个物体
-			Destroy(objs[1]);
-			objs[1] = null;
+			Destroy(gameObject);
 		}
 		
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;

@@ -43,8 +43,8 @@ public class MoreGame : MonoBehaviour
 
 				//点击后获取金币奖励
 				if (GetMoreGameOwnedStatus (index) == 0) {
-						// Coins are granted on the first click per game only; the flag is set only
-						// after the one-second delay, so a second click before it can grant twice.
+						// Coins are granted on the first click per game only; the flag is set after
+						// the one-second delay and read again there, so a second click grants nothing.
 						StartCoroutine (RewardCoins (index)) ;
 				}
 		}
@@ -52,6 +52,9 @@ public class MoreGame : MonoBehaviour
 		private IEnumerator RewardCoins (int game_index)
 		{
 				yield return new WaitForSeconds (1f) ;
+				if (GetMoreGameOwnedStatus (game_index) != 0) {
+						yield break ;
+				}
 				Debug.Log ("Reward Coin ........") ;
 				GameData.GoldCoinNumber += rewardCoinNum ;
 				GameObject.FindWithTag ("MenuManager").GetComponent<MenuManager> ().SetEggGoldUIStatus (true) ;

@@ -204,8 +204,9 @@ public class Player : MonoBehaviour {
 
 			//不能超过顶部板，防止落单
 			//站在木板上面
+			// Above the board the player moves down with it, at the camera's speed.
 			if (transform.position.y > board.position.y) {
-				moveDirection.y = board.position.y;
+				moveDirection.y = -gameMgr.CameraSpeed;
 			}
 
 			//限制下降速度
@@ -482,15 +483,15 @@ public class Player : MonoBehaviour {
 				fatIndex = index;
 				transform.localScale /= scaleFactor;
 
-				// Shrinking below scale 1 snaps back to one and leaves fat status.
+				// Shrinking below scale 1 snaps back to one; back at fat level 0 fat status ends.
 				if (transform.localScale.x < 1) {
 					transform.localScale = Vector3.one;
+				}
 
-					//玩家状态发生切换
-					if (isFatStatus) {
-						isFatStatus = false;
-						SwitchPlayerStatus (isFatStatus);
-					}
+				//玩家状态发生切换
+				if (fatIndex == 0 && isFatStatus) {
+					isFatStatus = false;
+					SwitchPlayerStatus (isFatStatus);
 				}
 			}
 		}

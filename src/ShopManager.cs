@@ -30,7 +30,7 @@ public class ShopManager : MonoBehaviour {
 	private string[] coinSKUArray;
 	private string[] suitSKUArray;
 
-	private string currentSKU;
+	private string currentSKU = string.Empty;
 
 	/// <summary>
 	/// SKU arrays are filled before the click handlers are registered and before iap.Init, so no

@@ -92,6 +92,7 @@ public class SkinManager : MonoBehaviour
 			hatTrans.gameObject.SetActive (false);
 		} else {
 			if (hatIndexIDDict.ContainsKey (hatIndex)) {
+				hatTrans.gameObject.SetActive (true);
 				hatSprite.spriteId = hatIndexIDDict [hatIndex];
 				hatTrans.localPosition = hatPosArray [hatIndex - 1];
 			} else {

@@ -17,7 +17,8 @@ public class SpacePlatform : MonoBehaviour
     private int sections_X = 6; //一行糖果的个数，把屏幕横向平均分成几份
 
     // Use this for initialization
-    void Start()
+    // Awake, so the edges and spacing are set when GenerateSpace is called right after Instantiate.
+    void Awake()
     {
         cameraTop = GameObject.FindWithTag("CameraTop").transform;
 

@@ -30,6 +30,14 @@ public class GameTests : Harness
 		return Enumerable.Range(1, 3).Count(s => Active(level, "Star" + s));
 	}
 
+	/// <summary>Takes the platforms out of the level, now and later, so the flyer meets only what a test puts in its way.</summary>
+	static void EmptyLevel()
+	{
+		Find("SpawnPlatform").SetActive(false);
+		foreach (GameObject go in Engine.AllObjects.Where(g => g.activeInHierarchy && (g.GetComponent<SpacePlatform>() != null || g.GetComponent<PlatformScript>() != null)))
+			go.SetActive(false);
+	}
+
 	/// <summary>Puts a pickup from its prefab where the flyer is, as if it flew into it, and lets a frame pass.</summary>
 	void Meet(string path, int count = 1)
 	{
@@ -221,6 +229,7 @@ public class GameTests : Harness
 	{
 		TipsSeen();
 		Play();
+		EmptyLevel();
 		Do("wait 5.7", "hold 0.3");
 		Transform player = Player;
 		float thinSink = Sink();
@@ -306,6 +315,7 @@ public class GameTests : Harness
 		GameData.CurrentLevelNum = 10;
 		GameData.LevelScore = "333333333";
 		Play(10);
+		EmptyLevel();
 		Do("wait 5.7");
 		Meet("CircularMoonCandy/CircularCandy_1", 16);
 		SkipToEnd();
@@ -314,6 +324,7 @@ public class GameTests : Harness
 		Assert.Equal(11, GameData.CurrentLevelNum);
 		Do("click RetryButton", "wait 0.1");
 		Assert.Equal("GameScene", Engine.LoadedScene);
+		EmptyLevel();
 		Do("wait 5.7");
 		Meet("CircularMoonCandy/CircularCandy_1", 10);
 		SkipToEnd();

@@ -162,6 +162,9 @@ public class MenuRuleTests : RuleHarness
 		int left = GameData.TimeCount;
 		Assert.InRange(left, 480, 500);
 		Assert.Equal(string.Format("{0} : {1}", (left - 1) / 60, (left - 1) % 60), Label("CountDownLabel"));
+		// A start again with no new stamp takes off only the time since the last start.
+		Start();
+		Assert.InRange(GameData.TimeCount, left - 2, left);
 
 		GameData.TimeTicks = DateTime.Now.AddSeconds(-(left + 5)).Ticks;
 		Start();
@@ -182,6 +185,7 @@ public class MenuRuleTests : RuleHarness
 		Start();
 		Assert.Equal(opens, Shown("ButtonOne"));
 		string[] stored = GameData.TheLasttimeToReceiveRewards;
+		Assert.Equal(4, stored.Length);
 		Assert.Equal(now.Day.ToString(), stored[2]);
 		Assert.Equal(now.Month.ToString(), stored[1]);
 		Assert.Equal(now.Year.ToString(), stored[0]);
@@ -277,6 +281,20 @@ public class GameManagerRuleTests : RuleHarness
 	}
 }
 
+public class SpacePlatformRuleTests : RuleHarness
+{
+	[Fact]
+	public void ACandyRowPutsItsCandyInOneOfTheSevenSlotsAcrossTheScreen()
+	{
+		Play(1);
+		float left = Camera.main.ScreenToWorldPoint(Vector3.zero).x, spacing = (-2f * left - 1.4f) / 6;
+		Transform row = Manager.ListGameObjects[0].transform;
+		Assert.Equal("SpacePlatform/SPCandy@CAD", Manager.ListAllObjsPath[0]);
+		Transform candy = row.Cast<Transform>().Single(t => t.tag.StartsWith("Candy") && t.localPosition.y == 0f);
+		Assert.Contains(Enumerable.Range(0, 7), j => Math.Abs(left + 0.7f + spacing * j - candy.localPosition.x) < 0.001f);
+	}
+}
+
 public class SkillRuleTests : RuleHarness
 {
 	// Issue 9 (b): CancellPlayerSkill must know the mushroom by the name it runs under, "MRP".
@@ -337,9 +355,26 @@ public class SkillRuleTests : RuleHarness
 		Assert.Equal("MC", Skills.CurrentSkillName);
 		Assert.True(Shown("LeftMagnet(Clone)") && Shown("RightMagnet(Clone)"));
 		Hit("Props/FT");
-		Assert.Equal("FT", Skills.CurrentSkillName);
 		Do("wait 0.5");
 		Assert.True(Shown("LeftMagnet(Clone)") && Shown("RightMagnet(Clone)"));
+		// The magnet keeps its name, so the next magnet cancels it and has its full time.
+		Assert.Equal("MC", Skills.CurrentSkillName);
+		Hit("Props/MC");
+		Do("wait 5.8");
+		Assert.True(Shown("LeftMagnet(Clone)") && Shown("RightMagnet(Clone)"));
+	}
+
+	[Fact]
+	public void ARotatedCandyMovesStraightToWhereASkillSendsIt()
+	{
+		Play(1);
+		GameObject candy = Spawn("CircularMoonCandy/CircularCandy_1");
+		candy.transform.parent = new GameObject("Row").transform;
+		candy.transform.rotation = Quaternion.Euler(0f, 0f, 180f);
+		candy.SendMessage("StartMoveToTarget", new Vector3(100f, -10f, 0f));
+		Do("wait 0.2");
+		Assert.InRange(candy.transform.position.y, -5f, -2f);
+		Assert.Equal(100f, candy.transform.position.x, 3);
 	}
 
 	[Fact]
@@ -434,6 +469,7 @@ public class PlayerRuleTests : RuleHarness
 		Assert.Equal(1.17f, Scale, 4);
 		player.SetFatFactor(-5);
 		Assert.Equal(1f, Scale, 4);
+		Assert.Equal(114, head.spriteId);
 		// Fattening under a mushroom that a clip then ends leaves scale 1 with a fat step to lose.
 		Hit("Obstacles/MRP");
 		player.SetFatFactor(5);
