@@ -62,10 +62,10 @@ public class CountDown : MonoBehaviour
 						timeCount = 0 ;
 						FreePlayAdVideo () ;
 				} else {
-						// The reduced count is saved with a new stamp, so the next start takes off only
-						// the time that passes after this one.
+						// The stamp moves on by the seconds taken off, so the next start takes off only
+						// the time after them.
 						GameData.TimeCount = timeCount ;
-						GameData.TimeTicks = System.DateTime.Now.Ticks ;
+						GameData.TimeTicks += elapsedSeconds * System.TimeSpan.TicksPerSecond ;
 						RefreshTimeLable () ;
 				}
 		}
