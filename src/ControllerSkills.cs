@@ -89,7 +89,7 @@ public class ControllerSkills : MonoBehaviour {
 	{
 		if(currentSkillName != "null")
 		{
-			CancellPlayerSkill(currentSkillName);			
+			CancelPlayerSkill(currentSkillName);			
 		}	
 		GameObject uicamera = GameObject.Find("Camera");
 		GameObject praticleEffects = Instantiate(Resources.Load("Specialeffects/PassedEffects",typeof(GameObject)),Vector3.zero,Quaternion.identity) as GameObject;
@@ -153,13 +153,13 @@ public class ControllerSkills : MonoBehaviour {
 
 	
 	///<summary>
-	///MagentCandy Skill
+	///MagnetCandy Skill
 	/// </summary>
 	private IEnumerator MagnetCandySkill()
 	{
 		if(currentSkillName == "MC")
 		{
-			CancellMangetCandySkill();			
+			CancelMagnetCandySkill();			
 		}	
 		if(dictObjects.ContainsKey(4))
 		{
@@ -193,7 +193,7 @@ public class ControllerSkills : MonoBehaviour {
 		CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
-	private void CancellMangetCandySkill()
+	private void CancelMagnetCandySkill()
 	{
 		gameAudioMgr.PlaySkillSound(-1);
 		StopCoroutine("AttractCandySkill");	
@@ -206,7 +206,7 @@ public class ControllerSkills : MonoBehaviour {
 	}
 	
 	///<summary>
-	///Attrct Skill
+	///Attract Skill
 	/// </summary>
 	private IEnumerator AttractCandySkill(float attracttime)
 	{
@@ -249,7 +249,7 @@ public class ControllerSkills : MonoBehaviour {
 	{
 		if(currentSkillName == "WM")
 		{
-			CancellWindMillSkill();			
+			CancelWindMillSkill();			
 		}	
 		CurrentSkillState("WM",SkillPriority.LOW);
 		if(dictObjects.ContainsKey(6))
@@ -307,7 +307,7 @@ public class ControllerSkills : MonoBehaviour {
 		CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
-	private void CancellWindMillSkill()
+	private void CancelWindMillSkill()
 	{
 		if(dictObjects.ContainsKey(6))
 		{
@@ -320,7 +320,7 @@ public class ControllerSkills : MonoBehaviour {
 	}
 	
 	///<summary>
-	///jelleyGreenSafe Skills
+	///jellyGreenSafe Skills
 	/// </summary>
 	private IEnumerator InstantiateJellyGreenSafe()
 	{
@@ -368,7 +368,7 @@ public class ControllerSkills : MonoBehaviour {
 		yield return null;
 	}
 	
-	private void CancellJellyGreenSafe()
+	private void CancelJellyGreenSafe()
 	{
 		if(dictObjects.ContainsKey(0))
 		{
@@ -392,7 +392,7 @@ public class ControllerSkills : MonoBehaviour {
 	///<summary>
 	///JumpPlatform Skills
 	/// </summary>
-	private void JumpPlatFormSkill(GameObject game)
+	private void JumpPlatformSkill(GameObject game)
 	{
 		PlayerMoveController(15f,gravity,false);
 		game.SendMessage("JumpPlatformSkillMethod");
@@ -405,7 +405,7 @@ public class ControllerSkills : MonoBehaviour {
 	{
 		if(currentSkillName == "BG")
 		{
-			CancellBubbleGum();
+			CancelBubbleGum();
 		}	
 		CurrentSkillState("BG",SkillPriority.LOW);
 		if(dictObjects.ContainsKey(2))
@@ -434,7 +434,7 @@ public class ControllerSkills : MonoBehaviour {
 
 		yield return new WaitForSeconds(arraySkillTimes[3]);	
 		dictObjects[2].SetActive(false);
-		playerScript.PlayerHeadDowm();
+		playerScript.PlayerHeadDown();
 		
 		PlayerMoveController(stepSpeed,gravity,false);
 		// This resets the camera speed to the value -1, which the other skills also restore.
@@ -444,12 +444,12 @@ public class ControllerSkills : MonoBehaviour {
 
 	}
 	
-	private void CancellBubbleGum()
+	private void CancelBubbleGum()
 	{
 		if(dictObjects.ContainsKey(2))
 		{
 			dictObjects[2].SetActive(false);
-			playerScript.PlayerHeadDowm();
+			playerScript.PlayerHeadDown();
 			StopCoroutine("BubbleGumSkill");		
 			CurrentSkillState("null",SkillPriority.NONE);
 			PlayerMoveController(stepSpeed,gravity,false);
@@ -465,7 +465,7 @@ public class ControllerSkills : MonoBehaviour {
 	{
 		if(currentSkillName == "PT")
 		{
-			CancellPitaySkill();
+			CancelPitayaSkill();
 		}	
 		CurrentSkillState("PT",SkillPriority.HIGHEST);
 		if(dictObjects.ContainsKey(13))
@@ -513,7 +513,7 @@ public class ControllerSkills : MonoBehaviour {
 		CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
-	private void CancellPitaySkill()
+	private void CancelPitayaSkill()
 	{
 		if(dictObjects.ContainsKey(8))
 		{
@@ -532,7 +532,7 @@ public class ControllerSkills : MonoBehaviour {
 	///<summary>
 	///Small mushroom Skill
 	/// </summary>
-	private IEnumerator MinitSkill()
+	private IEnumerator MiniSkill()
 	{
 		// Beside a running LOW skill the state stays that skill's, so it can still be cancelled.
 		bool besideLowSkill = currentSkillPriority == SkillPriority.LOW;
@@ -573,7 +573,7 @@ public class ControllerSkills : MonoBehaviour {
 	{
 		candyMoonParticle.Play();
 		GameData.GoldCoinNumber ++;
-		gameMgr.SetGlodCoinNumber(GameData.GoldCoinNumber);
+		gameMgr.SetGoldCoinNumber(GameData.GoldCoinNumber);
 	}
 		
 	///<summary>
@@ -613,7 +613,7 @@ public class ControllerSkills : MonoBehaviour {
 		CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
-	private void CancellSnickerObstacleSkill()
+	private void CancelSnickersObstacleSkill()
 	{
 		if(dictObjects.ContainsKey(10))
 		{
@@ -657,7 +657,7 @@ public class ControllerSkills : MonoBehaviour {
 	}
 	
 	
-	private void CancellIceObstacleSkill()
+	private void CancelIceObstacleSkill()
 	{
 		if(dictObjects.ContainsKey(9))
 		{
@@ -700,7 +700,7 @@ public class ControllerSkills : MonoBehaviour {
 		CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
-	private void CancellThornObstaclesSkill()
+	private void CancelThornObstaclesSkill()
 	{
 		if(dictObjects.ContainsKey(1))
 		{
@@ -740,7 +740,7 @@ public class ControllerSkills : MonoBehaviour {
 		CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
-	private void CancellMushroom_poiObstaclesSkill()
+	private void CancelMushroom_poiObstaclesSkill()
 	{
 			fruitParticle.Play();
 			transform.localScale =originalScale;
@@ -750,7 +750,7 @@ public class ControllerSkills : MonoBehaviour {
 	}
 	
 	///<summary>
-	///Negetive Mushroom skill
+	///Negative Mushroom skill
 	/// </summary>
 	private IEnumerator Mushroom_revObstaclesSkill()
 	{
@@ -777,7 +777,7 @@ public class ControllerSkills : MonoBehaviour {
 		CurrentSkillState("null",SkillPriority.NONE);
 	}
 	
-	private void CancellMushroom_revObstaclesSkill()
+	private void CancelMushroom_revObstaclesSkill()
 	{
 		if(dictObjects.ContainsKey(11))
 		{
@@ -797,7 +797,7 @@ public class ControllerSkills : MonoBehaviour {
 	private IEnumerator ClipSkill()
 	{
 		// A clip ends any running skill before the player is pushed off screen.
-		CancellPlayerSkill(currentSkillName);//cancel current skill
+		CancelPlayerSkill(currentSkillName);//cancel current skill
 		mushroom_poiParticle.Play();//mushroom appear
 		PlayerMoveController(stepSpeed,gravity,false);
 		yield return new WaitForSeconds(0.2f);
@@ -815,24 +815,24 @@ public class ControllerSkills : MonoBehaviour {
 	}
 	
 	///<summary>
-	///Cancell player skill
+	///Cancel player skill
 	/// </summary>
-	private void CancellPlayerSkill(string skillname)
+	private void CancelPlayerSkill(string skillname)
 	{
 		// "null" means there is nothing to cancel. Unknown names fall through to the default case
 		// and do nothing.
 		if(skillname == "null")return;
 		switch(skillname)
 		{
-			case "SK" : CancellSnickerObstacleSkill();break; 
-			case "IC" : CancellIceObstacleSkill();break; 
-			case "MR" : CancellMushroom_revObstaclesSkill();break;
-			case "MRP" : CancellMushroom_poiObstaclesSkill();break;
-			case "TH" : CancellThornObstaclesSkill();break;
-			case "WM" : CancellWindMillSkill();break;
-			case "PT" : CancellPitaySkill();break;
-			case "MC" : CancellMangetCandySkill();break;
-			case "BG" : CancellBubbleGum();break;
+			case "SK" : CancelSnickersObstacleSkill();break; 
+			case "IC" : CancelIceObstacleSkill();break; 
+			case "MR" : CancelMushroom_revObstaclesSkill();break;
+			case "MRP" : CancelMushroom_poiObstaclesSkill();break;
+			case "TH" : CancelThornObstaclesSkill();break;
+			case "WM" : CancelWindMillSkill();break;
+			case "PT" : CancelPitayaSkill();break;
+			case "MC" : CancelMagnetCandySkill();break;
+			case "BG" : CancelBubbleGum();break;
 			default:break;
 		}
 	}
@@ -840,7 +840,7 @@ public class ControllerSkills : MonoBehaviour {
 	///<summary>
 	///Set skill priority
 	/// </summary>
-	private bool AdjustPropority(SkillPriority futurePriority)
+	private bool AdjustPriority(SkillPriority futurePriority)
 	{
 		// A HIGH skill, such as fruit or mini, picked up over a LOW skill runs alongside it
 		// without cancelling it. Any other pickup cancels the current skill unless the jelly safe
@@ -851,7 +851,7 @@ public class ControllerSkills : MonoBehaviour {
 		}
 		if(currentSkillName != "SC")
 		{
-		CancellPlayerSkill(currentSkillName);	
+		CancelPlayerSkill(currentSkillName);	
 		}	
 		
 		return true;		
@@ -895,7 +895,7 @@ public class ControllerSkills : MonoBehaviour {
 		if(currentSkillName != "null")
 		{
 
-			CancellPlayerSkill(currentSkillName);	
+			CancelPlayerSkill(currentSkillName);	
 			HideAllSkillObjs();
 
 		}
@@ -954,7 +954,7 @@ public class ControllerSkills : MonoBehaviour {
 	{
 		if(currentSkillName != "null")
 		{
-			CancellPlayerSkill(currentSkillName);		
+			CancelPlayerSkill(currentSkillName);		
 		}
 	
 	}
@@ -962,7 +962,7 @@ public class ControllerSkills : MonoBehaviour {
 	///<summary>
 	///processing the event from scene
 	/// </summary>
-	public void SceneCallSkillFunciton(GameObject gameobj)
+	public void SceneCallSkillFunction(GameObject gameobj)
 	{
 		int soundIndex = -1;
 		string gameobjTag = gameobj.tag;
@@ -1006,7 +1006,7 @@ public class ControllerSkills : MonoBehaviour {
 			if(!Global.isIgnoreJP)
 			{
 				soundIndex = 17;
-				JumpPlatFormSkill(gameobj);
+				JumpPlatformSkill(gameobj);
 			}
 		}
 		else if(gameobjTag.IndexOf("Skill")!=-1)
@@ -1016,7 +1016,7 @@ public class ControllerSkills : MonoBehaviour {
 				case "FT" :
 					soundIndex = 5;				
 					Global.eatCandyNum -=2;
-					if(AdjustPropority(SkillPriority.HIGH))
+					if(AdjustPriority(SkillPriority.HIGH))
 					{
 						StartCoroutine("FruitSkill");
 					}
@@ -1024,38 +1024,38 @@ public class ControllerSkills : MonoBehaviour {
 				case "MN" :
 					soundIndex = 5;					
 					Global.eatCandyNum -=3;
-					if(AdjustPropority(SkillPriority.HIGH))
+					if(AdjustPriority(SkillPriority.HIGH))
 					{
-						StartCoroutine("MinitSkill");
+						StartCoroutine("MiniSkill");
 					}
 					break;
 				case "WM" :
 					soundIndex = 2;				
-					if(AdjustPropority(SkillPriority.LOW))
+					if(AdjustPriority(SkillPriority.LOW))
 					{
 						StartCoroutine("WindMillSkill");
 					}
 					break;
 				case "BG" :
 					soundIndex = 2;				
-					if(AdjustPropority(SkillPriority.LOW))
+					if(AdjustPriority(SkillPriority.LOW))
 					{
 						StartCoroutine("BubbleGumSkill");
 					}
 					break;
 				case "JG" :
 					soundIndex = 2;				
-					if(AdjustPropority(SkillPriority.LOW))
+					if(AdjustPriority(SkillPriority.LOW))
 					{
 						// A new jelly replaces any jelly already shown and restarts its fade
 						// timer.
-						CancellJellyGreenSafe();					
+						CancelJellyGreenSafe();					
 						StartCoroutine(InstantiateJellyGreenSafe());
 					}
 					break;
 				case "MC" :
 					soundIndex = 2;				
-					if(AdjustPropority(SkillPriority.LOW))
+					if(AdjustPriority(SkillPriority.LOW))
 					{
 						StartCoroutine("MagnetCandySkill");
 					}
@@ -1068,7 +1068,7 @@ public class ControllerSkills : MonoBehaviour {
 					break;
 				case "PT" : 
 					soundIndex = 5;				
-					if(AdjustPropority(SkillPriority.HIGHEST))
+					if(AdjustPriority(SkillPriority.HIGHEST))
 					{
 						StartCoroutine("PitayaSkill");
 					}
@@ -1086,7 +1086,7 @@ public class ControllerSkills : MonoBehaviour {
 			{
 				case "ICE" :
 					soundIndex = 9;				
-					if(AdjustPropority(SkillPriority.LOWEST))
+					if(AdjustPriority(SkillPriority.LOWEST))
 					{
 						StartCoroutine("IceObstacleSkill");
 					}
@@ -1094,28 +1094,28 @@ public class ControllerSkills : MonoBehaviour {
 				case "SNK" :
 					soundIndex = 10;				
 					Global.eatCandyNum +=5;
-					if(AdjustPropority(SkillPriority.LOWEST))
+					if(AdjustPriority(SkillPriority.LOWEST))
 					{
 						StartCoroutine("SnickersObstacleSkill");
 					}
 					break;
 				case "MRP" :
 					soundIndex = 13;				
-					if(AdjustPropority(SkillPriority.LOWEST))
+					if(AdjustPriority(SkillPriority.LOWEST))
 					{
 						StartCoroutine("Mushroom_poiObstaclesSkill");
 					}
 					break;
 				case "MRR" :
 					soundIndex = 14;				
-					if(AdjustPropority(SkillPriority.LOWEST))
+					if(AdjustPriority(SkillPriority.LOWEST))
 					{
 						StartCoroutine("Mushroom_revObstaclesSkill");
 					}
 					break;
 				case "THO" :
 					soundIndex = 11;				
-					if(AdjustPropority(SkillPriority.LOWEST))
+					if(AdjustPriority(SkillPriority.LOWEST))
 					{
 						StartCoroutine("ThornObstaclesSkill");
 					}

@@ -214,7 +214,7 @@ public class GameManager : MonoBehaviour
         CameraSpeed = GameData.GetLevelSpeed(lvlNum);
         SetLevelDistance(GameData.GetLevelLength(lvlNum));
         SetEggNumber(GameData.EasterEggsNumber);
-        SetGlodCoinNumber(GameData.GoldCoinNumber);
+        SetGoldCoinNumber(GameData.GoldCoinNumber);
     }
     
     //clear teh game status and vode sime level object states
@@ -371,7 +371,7 @@ public class GameManager : MonoBehaviour
     {
         eggLabel.text = num.ToString();
     }
-    public void SetGlodCoinNumber(int n)
+    public void SetGoldCoinNumber(int n)
     {
         coinLabel.text = n.ToString();
     }

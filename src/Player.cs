@@ -127,7 +127,7 @@ public class Player : MonoBehaviour {
 	void OnTriggerEnter (Collider other) {
 		if (!Global.isLevelEnd) {
 			//一般情风
-			controller.SceneCallSkillFunciton (other.gameObject); 	//执行技能
+			controller.SceneCallSkillFunction (other.gameObject); 	//执行技能
 			EatAnimation ();										//播放进食动画	
 
 			// Skill objects, boards, coins and any tag containing "Jump" stay active after
@@ -362,7 +362,7 @@ public class Player : MonoBehaviour {
 		skinMgr.SetSkinActive (false);
 	}
 
-	public void PlayerHeadDowm() {
+	public void PlayerHeadDown() {
 		if (isFatStatus) {
 			headSprite.spriteId = 120;
 		} else {

@@ -65,7 +65,7 @@ public abstract class RuleHarness : Harness
 	/// <summary>The player touches a prop (Props/CODE) or fence (Obstacles/CODE), as its trigger reports it.</summary>
 	protected static void Hit(string path)
 	{
-		Skills.SceneCallSkillFunciton(Spawn(path));
+		Skills.SceneCallSkillFunction(Spawn(path));
 	}
 
 	protected static bool Shown(string name)
@@ -297,7 +297,7 @@ public class SpacePlatformRuleTests : RuleHarness
 
 public class SkillRuleTests : RuleHarness
 {
-	// Issue 9 (b): CancellPlayerSkill must know the mushroom by the name it runs under, "MRP".
+	// Issue 9 (b): CancelPlayerSkill must know the mushroom by the name it runs under, "MRP".
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
