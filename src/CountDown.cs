@@ -29,13 +29,13 @@ public class CountDown : MonoBehaviour
 								if (timeCount == 0) {
 										FreePlayAdVideo () ;
 								} else {
-										RefreshTimeLable () ;
+										RefreshTimeLabel () ;
 								}
 						}
 				}
 		}
 
-		private void RefreshTimeLable ()
+		private void RefreshTimeLabel ()
 		{
 				// Seconds are not zero-padded: 65 shows "1 : 5".
 				timeLabel.text = string.Format ("{0} : {1}", timeCount / 60, timeCount % 60) ;
@@ -66,7 +66,7 @@ public class CountDown : MonoBehaviour
 						// the time after them.
 						GameData.TimeCount = timeCount ;
 						GameData.TimeTicks += elapsedSeconds * System.TimeSpan.TicksPerSecond ;
-						RefreshTimeLable () ;
+						RefreshTimeLabel () ;
 				}
 		}
 		

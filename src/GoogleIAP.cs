@@ -109,15 +109,15 @@ public class GoogleIAP : MonoBehaviour {
 		
 		if(result.isSuccess) {
 			SA_Singleton<AndroidInAppPurchaseManager>.instance.retrieveProducDetails();
-			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_retrieve_produc_finished", OnRetriveProductsFinised);
+			SA_Singleton<AndroidInAppPurchaseManager>.instance.addEventListener("on_retrieve_produc_finished", OnRetrieveProductsFinished);
 		}
 		
 		Debug.Log("Connection Responce" + result.response.ToString() + " " + result.message);
 	}
-	private void OnRetriveProductsFinised(CEvent e) {
+	private void OnRetrieveProductsFinished(CEvent e) {
 		
 		BillingResult result = e.data as BillingResult;
-		SA_Singleton<AndroidInAppPurchaseManager>.instance.removeEventListener("on_retrieve_produc_finished", OnRetriveProductsFinised);
+		SA_Singleton<AndroidInAppPurchaseManager>.instance.removeEventListener("on_retrieve_produc_finished", OnRetrieveProductsFinished);
 		
 		
 		if(result.isSuccess) {

@@ -45,14 +45,14 @@ public class JellyGreen : MonoBehaviour
     {
 		if (isjellyGreen) {
 			//保证果冻在画面中
-			jellyGreenMethod ();
+			KeepInView ();
 		}
     }
 
 	/// <summary>
 	///保证果冻在画面中
 	/// </summary>
-	void jellyGreenMethod(){
+	void KeepInView(){
 		// x follows the player. y jumps to 5 below the camera only once the object is more than 2
 		// below it. z stays at -0.5.
 		if (jellyGreenPosition.x != playerobject.position.x) {

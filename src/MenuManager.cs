@@ -71,7 +71,7 @@ public class MenuManager : MonoBehaviour
 				GameAnalysis.SetEvent ("social", "FacebookFail") ;
 		}
 
-		private void InviteSucessHandler ()
+		private void InviteSuccessHandler ()
 		{
 				// Slot 3 marks the invite reward; the coins are added only once. The analytics
 				// event is still sent every time.

@@ -49,7 +49,7 @@ public class SocialFacebook : MonoBehaviour {
 			&& reply.ContainsKey(isInviteFriends ? "request" : "id");
 
 		if(isInviteFriends) {
-			gameObject.SendMessage(success ? "InviteSucessHandler" : "InviteFailHandler");
+			gameObject.SendMessage(success ? "InviteSuccessHandler" : "InviteFailHandler");
 		} else {
 			gameObject.SendMessage(success ? "FacebookPostSuccessHandler" : "FacebookPostFailHandler");
 		}

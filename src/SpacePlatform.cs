@@ -54,10 +54,10 @@ public class SpacePlatform : MonoBehaviour
     public void GenerateSpace(string type) {
         if (this.gameObject.CompareTag("SpaceCandy")) {
             if (type == "CAD") {
-                StartCoroutine(InstantiateCandy(SelectCircularAndMoonCnady(), 0));
+                StartCoroutine(InstantiateCandy(SelectCircularAndMoonCandy(), 0));
             }
             else {
-                StartCoroutine(InstantiatJumpPlatfiorm(0));
+                StartCoroutine(InstantiateJumpPlatform(0));
             }
         }
         else if (this.gameObject.CompareTag("SpaceGold")) {
@@ -68,14 +68,14 @@ public class SpacePlatform : MonoBehaviour
                 string[] PropsNames = { "Cherry","Kiwi","Lemon","Strawberry" };
                 // Random.Range with ints excludes the upper bound, so 0..3 covers all four fruit
                 // names.
-                StartCoroutine(InstantiatProps(PropsNames[Random.Range(0, 4)], 0));
+                StartCoroutine(InstantiateProps(PropsNames[Random.Range(0, 4)], 0));
             }
             else {
-                StartCoroutine(InstantiatProps(type, 0));
+                StartCoroutine(InstantiateProps(type, 0));
             }
         }
         else if (this.gameObject.CompareTag("SpaceFence")) {
-            StartCoroutine(InstantiatFences(type));
+            StartCoroutine(InstantiateFences(type));
         }
         
     }
@@ -84,8 +84,8 @@ public class SpacePlatform : MonoBehaviour
     {
         // Start always places two candies, one in the upper band (3..6) and one in the lower band
         // (-5..-2), so a row never begins empty.
-        StartCoroutine(InstantiateCandy(SelectCircularAndMoonCnady(), Random.Range(3f, 6f)));
-        StartCoroutine(InstantiateCandy(SelectCircularAndMoonCnady(), Random.Range(-5f, -2f)));
+        StartCoroutine(InstantiateCandy(SelectCircularAndMoonCandy(), Random.Range(3f, 6f)));
+        StartCoroutine(InstantiateCandy(SelectCircularAndMoonCandy(), Random.Range(-5f, -2f)));
     }
 
 
@@ -100,7 +100,7 @@ public class SpacePlatform : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator InstantiatJumpPlatfiorm(float position_y) {
+    IEnumerator InstantiateJumpPlatform(float position_y) {
         // The result lies in -30..30 steps of 0.12, which puts x in -3.6..3.6 local units.
         int jumpPlatform_n = Random.Range(-30, 31);
         float jumpPlatform_x = jumpPlatform_n * 0.12f;
@@ -135,7 +135,7 @@ public class SpacePlatform : MonoBehaviour
         goldobj.transform.parent = this.transform;
         goldobj.transform.localPosition = new Vector3(obstacle_x, 0, 0);
 
-        GameObject candy = Instantiate(Resources.Load(SelectCircularAndMoonCnady()), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject candy = Instantiate(Resources.Load(SelectCircularAndMoonCandy()), Vector3.zero, Quaternion.identity) as GameObject;
         candy.transform.parent = this.transform;
         candy.transform.localPosition = new Vector3(candy_x, 0, 0);
 
@@ -145,7 +145,7 @@ public class SpacePlatform : MonoBehaviour
     /// <summary>
     /// Uses the same separation rule as InstantiateGold, so the candy never overlaps the obstacle.
     /// </summary>
-    IEnumerator InstantiatFences(string fenceName) {
+    IEnumerator InstantiateFences(string fenceName) {
         int obstacle_n = Random.Range(-30, 31);
         float obstacle_x = obstacle_n * 0.12f;
         int candy_n;
@@ -163,14 +163,14 @@ public class SpacePlatform : MonoBehaviour
         simpleObstacles.transform.parent = this.transform;
         simpleObstacles.transform.localPosition = new Vector3(obstacle_x, 0, 0);
 
-        GameObject candy = Instantiate(Resources.Load(SelectCircularAndMoonCnady()), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject candy = Instantiate(Resources.Load(SelectCircularAndMoonCandy()), Vector3.zero, Quaternion.identity) as GameObject;
         candy.transform.parent = this.transform;
         candy.transform.localPosition = new Vector3(candy_x, 0, 0);
 
         yield return null;
     }
 
-    IEnumerator InstantiatProps(string propsName, float position_Y) {
+    IEnumerator InstantiateProps(string propsName, float position_Y) {
         int props_n = Random.Range(-30, 31);
         float props_x = props_n * 0.12f;
 
@@ -189,7 +189,7 @@ public class SpacePlatform : MonoBehaviour
         simpleprops.transform.parent = this.transform;
         simpleprops.transform.localPosition = new Vector3(props_x, 0, 0);
 
-        GameObject candy = Instantiate(Resources.Load(SelectCircularAndMoonCnady()), Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject candy = Instantiate(Resources.Load(SelectCircularAndMoonCandy()), Vector3.zero, Quaternion.identity) as GameObject;
         candy.transform.parent = this.transform;
         // Only the candy takes position_Y; the prop always sits at local y 0.
         candy.transform.localPosition = new Vector3(candy_x, position_Y, 0);
@@ -200,7 +200,7 @@ public class SpacePlatform : MonoBehaviour
     /// <summary>
     /// Picks a round candy 3 times in 4, choosing variant 1..4; otherwise it picks the moon candy.
     /// </summary>
-    string SelectCircularAndMoonCnady() {
+    string SelectCircularAndMoonCandy() {
         string candyPath = "CircularMoonCandy/";
         if (Random.Range(0,4) != 0) {
             candyPath += ("CircularCandy_" + Random.Range(1, 5).ToString());
