@@ -21,7 +21,7 @@ public class ButtonEvent : MonoBehaviour {
 	
 	public UISlider waitTimeslider;
 	public UISprite resetEggsUI;
-	private bool resurrctionAlready = true;
+	private bool resurrectionReady = true;
 	public ControllerSkills playercontroller;
 	public UISlider powerSlider;
 
@@ -34,7 +34,7 @@ public class ButtonEvent : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//player Dead
-		if (Global.isDead && resurrctionAlready) {
+		if (Global.isDead && resurrectionReady) {
 			ContinueGameUI();
 		}
 	}
@@ -56,7 +56,7 @@ public class ButtonEvent : MonoBehaviour {
 		}
 	}
 	private void ContinueGameUI() {
-		resurrctionAlready = false;
+		resurrectionReady = false;
 		gameAudioMgr.PlayOneShot(12, 0.2f);
 		if (GameData.EasterEggsNumber == 0 && Global.isFreeReviveUsed) {
 			GameEndUIEnable();
@@ -76,9 +76,9 @@ public class ButtonEvent : MonoBehaviour {
 	IEnumerator ResurrectionTimeCountdown() {
 		SkillButtonOnEnable(false);
 		Global.isJumpLock = true;
-		float time0 = Time.time + 5f;  //时间计数器
-		while(Time.time <= time0) {
-			waitTimeslider.value = (time0 - Time.time)/5;
+		float endTime = Time.time + 5f;  //时间计数器
+		while(Time.time <= endTime) {
+			waitTimeslider.value = (endTime - Time.time)/5;
 			yield return new WaitForSeconds(0.05f);			
 		}
 		waitTimeslider.value = 0;
@@ -107,16 +107,16 @@ public class ButtonEvent : MonoBehaviour {
 		StopCoroutine("ResurrectionTimeCountdown");
 	}
 	
-	private bool quit_gameEndActive = false;
+	private bool gameEndHiddenByQuit = false;
 	/// <summary>
 	/// Quits the game end active.
 	/// </summary>
 	private void QuitGameEndActive() {
 		if (gameEnd.activeSelf) {
 			gameEnd.SetActive(false);
-			quit_gameEndActive = true;
+			gameEndHiddenByQuit = true;
 		}
-		else if (quit_gameEndActive) {
+		else if (gameEndHiddenByQuit) {
 			gameEnd.SetActive(true);
 		}
 	}
@@ -124,7 +124,7 @@ public class ButtonEvent : MonoBehaviour {
 	void continueGameUIInit() {
 		SkillButtonOnEnable(true);
 		
-		resurrctionAlready = true;
+		resurrectionReady = true;
 		waitTimeslider.value = 1;
 
 	}

@@ -20,17 +20,17 @@ public class CandyMoveTo : MonoBehaviour
 		{
 				ismoveto = true ;
 				targetPos = target_pos ;
-				TweenRotation twenRotParent = transform.parent.GetComponent<TweenRotation> () ;
-				TweenPosition twenPos = transform.GetComponent<TweenPosition> () ;
-				TweenRotation twenRot = transform.GetComponent<TweenRotation> () ;
-				if (twenPos != null) {
-						twenPos.enabled = false ;
+				TweenRotation tweenRotParent = transform.parent.GetComponent<TweenRotation> () ;
+				TweenPosition tweenPos = transform.GetComponent<TweenPosition> () ;
+				TweenRotation tweenRot = transform.GetComponent<TweenRotation> () ;
+				if (tweenPos != null) {
+						tweenPos.enabled = false ;
 				}
-				if (twenRot != null) {
-						twenRot.enabled = false ;
+				if (tweenRot != null) {
+						tweenRot.enabled = false ;
 				}
-				if (twenRotParent != null) {
-						twenRotParent.enabled = false ;
+				if (tweenRotParent != null) {
+						tweenRotParent.enabled = false ;
 				}
 		}
 

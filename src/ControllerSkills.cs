@@ -92,10 +92,10 @@ public class ControllerSkills : MonoBehaviour {
 			CancelPlayerSkill(currentSkillName);			
 		}	
 		GameObject uicamera = GameObject.Find("Camera");
-		GameObject praticleEffects = Instantiate(Resources.Load("Specialeffects/PassedEffects",typeof(GameObject)),Vector3.zero,Quaternion.identity) as GameObject;
-		praticleEffects.transform.parent = this.transform;	
-		praticleEffects.transform.localPosition = new Vector3(0,-1.6f,-9);
-		praticleEffects.transform.localScale = Vector3.one;
+		GameObject particleEffects = Instantiate(Resources.Load("Specialeffects/PassedEffects",typeof(GameObject)),Vector3.zero,Quaternion.identity) as GameObject;
+		particleEffects.transform.parent = this.transform;	
+		particleEffects.transform.localPosition = new Vector3(0,-1.6f,-9);
+		particleEffects.transform.localScale = Vector3.one;
 		GameObject protectCover = Instantiate(Resources.Load("Props/PitayaProtect"),Vector3.one,Quaternion.identity) as GameObject;	
 		protectCover.transform.parent = this.transform;	
 		protectCover.transform.localPosition = new Vector3(0,0, 0);
@@ -141,7 +141,7 @@ public class ControllerSkills : MonoBehaviour {
 		Global.isJumpLock = false;
 		this.GetComponent<Collider>().enabled = true;	
 		PlayerMoveController(15f,gravity,false);
-		Destroy(praticleEffects);
+		Destroy(particleEffects);
 		Destroy(protectCover);		
 		Resources.UnloadUnusedAssets();
 		
@@ -899,21 +899,21 @@ public class ControllerSkills : MonoBehaviour {
 			HideAllSkillObjs();
 
 		}
-		string str = "Props/";
+		string endPath = "Props/";
 		// Levels 1–10 give Ice, 11–20 Sea, 21–30 Starry and 31–40 Sweet. For example, level 35
 		// gives (34)/10 = 3, which is Sweet. Beyond level 40 no suffix is added.
 		switch((Global.currentLevelNum-1)/10)
 		{
-			case 0: str += "EndIce";break;
-			case 1: str += "EndSea";break;
-			case 2: str += "EndStarry";break;
-			case 3: str += "EndSweet";break;
+			case 0: endPath += "EndIce";break;
+			case 1: endPath += "EndSea";break;
+			case 2: endPath += "EndStarry";break;
+			case 3: endPath += "EndSweet";break;
 			default:break;
 		}
-		GameObject str1 = Instantiate(Resources.Load(str),Vector3.one,Quaternion.identity) as GameObject;
-		str1.transform.parent = cameraAnchorBottom;
-		str1.transform.localPosition = new Vector3(0,1,0);
-		str1.transform.localScale = new Vector3(0.37f,0.37f,1);
+		GameObject levelEndMark = Instantiate(Resources.Load(endPath),Vector3.one,Quaternion.identity) as GameObject;
+		levelEndMark.transform.parent = cameraAnchorBottom;
+		levelEndMark.transform.localPosition = new Vector3(0,1,0);
+		levelEndMark.transform.localScale = new Vector3(0.37f,0.37f,1);
 		dictObjects.Add(12,ResourcesLoadInstantiate("Specialeffects/PassedEffects"));
 		dictObjects[12].transform.parent = transform;
 		dictObjects[12].transform.localPosition = new Vector3(0,-1.5f,-5);

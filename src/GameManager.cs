@@ -63,7 +63,7 @@ public class GameManager : MonoBehaviour
         get { return totalDistance; }
         set { totalDistance = value; }
     }
-    public ControllerSkills CS 
+    public ControllerSkills ControllerSkills 
     { 
         get { return controllerSkills; } 
     }
@@ -204,11 +204,11 @@ public class GameManager : MonoBehaviour
     {
         int lvlNum = Global.currentLevelNum;
         // There are ten levels per chapter. Level 23 shows "level 3 - 3", and level 20 shows
-        // "level 2 - 10" because a bc of 0 maps to 10.
-        int mc = (lvlNum - 1)/10 + 1;
-        int bc = lvlNum % 10;
-        if(bc == 0) bc = 10;
-        levelNumLabel.text = "level " + mc.ToString() + " - " + bc.ToString();
+        // "level 2 - 10" because a levelInChapter of 0 maps to 10.
+        int chapter = (lvlNum - 1)/10 + 1;
+        int levelInChapter = lvlNum % 10;
+        if(levelInChapter == 0) levelInChapter = 10;
+        levelNumLabel.text = "level " + chapter.ToString() + " - " + levelInChapter.ToString();
         
         ltCurrentLevelData = GameData.GetLevelData(lvlNum);
         CameraSpeed = GameData.GetLevelSpeed(lvlNum);
@@ -233,7 +233,7 @@ public class GameManager : MonoBehaviour
     
     private void loadPrefabResources()
     {
-        for(int i=0,cout = ltCurrentLevelData.Count; i < cout; i++){
+        for(int i=0,count = ltCurrentLevelData.Count; i < count; i++){
             NFNDPlatform platform = ltCurrentLevelData[i];
             string path = string.Empty;
             switch(platform.platformType){
@@ -329,16 +329,16 @@ public class GameManager : MonoBehaviour
         // more gives 0.
         int target = (int)(levelSpeed * 1.5f + levelLength * 0.01f - 1);
        
-        int getcandy = Global.eatCandyNum;
+        int eatenCandies = Global.eatCandyNum;
         Debug.Log("Base Value: " + target);
         int score = 0;
-        if(getcandy <= target)
+        if(eatenCandies <= target)
         {
             score = 3;
-        }else if(getcandy <= target + 5)
+        }else if(eatenCandies <= target + 5)
         {
             score = 2;
-        }else if(getcandy <= target + 10)
+        }else if(eatenCandies <= target + 10)
         {
             score = 1;
         }
@@ -347,7 +347,7 @@ public class GameManager : MonoBehaviour
 
     public void HideAllObjects()
     {
-        for(int i=0,cout = ltGameObjects.Count; i < cout; i++){
+        for(int i=0,count = ltGameObjects.Count; i < count; i++){
             if(ltGameObjects[i])
                 ltGameObjects[i].SetActive(false);
         }
@@ -386,16 +386,16 @@ public class GameManager : MonoBehaviour
     }
     public void PassLevelHandler()
     {
-        string tmp = GameData.LevelScore;
+        string levelScore = GameData.LevelScore;
         int newscore = GetLevelScore();
         // An existing score is only ever raised. Appending puts the digit at index Length, which
         // matches this level only when it is exactly one past the stored scores.
-        if(Global.currentLevelNum <= tmp.Length)
+        if(Global.currentLevelNum <= levelScore.Length)
         {
-            if(int.Parse(tmp[Global.currentLevelNum - 1].ToString()) < newscore)
+            if(int.Parse(levelScore[Global.currentLevelNum - 1].ToString()) < newscore)
             {
-                tmp = tmp.Remove((Global.currentLevelNum - 1),1);
-                GameData.LevelScore = tmp.Insert(Global.currentLevelNum - 1, newscore.ToString());
+                levelScore = levelScore.Remove((Global.currentLevelNum - 1),1);
+                GameData.LevelScore = levelScore.Insert(Global.currentLevelNum - 1, newscore.ToString());
             }
             
         }else{

@@ -58,16 +58,16 @@ public class GameScene : MonoBehaviour
 			iTween.ScaleTo(gameobj, Vector3.one * 2, 0.4f);
 
 			yield return new WaitForSeconds(0.1f);
-			tk2dSprite gamSprite = gameobj.GetComponent<tk2dSprite>();
+			tk2dSprite sprite = gameobj.GetComponent<tk2dSprite>();
 
-			float colorFadTime = 1;
+			float alpha = 1;
 
 			// Alpha falls by 0.04 from 1 to 0.2, taking 20 steps of at least 0.01 s each before
 			// the sprite is destroyed.
-			while(colorFadTime > 0.2f)
+			while(alpha > 0.2f)
 			{
-				gamSprite.color = new Color (1, 1, 1, colorFadTime);
-				colorFadTime -= 0.04f;
+				sprite.color = new Color (1, 1, 1, alpha);
+				alpha -= 0.04f;
 				yield return new WaitForSeconds(0.01f);
 			}
 			Destroy (gameobj);
@@ -80,9 +80,9 @@ public class GameScene : MonoBehaviour
 	/// <returns>The up speed.</returns>
 	IEnumerator SetUpSpeed() {
 		//加载粒子效果
-		GameObject praticleEffects = Instantiate (Resources.Load ("Specialeffects/PassedEffects", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
-		praticleEffects.transform.parent = playerTransform;
-		praticleEffects.transform.localPosition = new Vector3 (0, -1.6f, -9);
+		GameObject particleEffects = Instantiate (Resources.Load ("Specialeffects/PassedEffects", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
+		particleEffects.transform.parent = playerTransform;
+		particleEffects.transform.localPosition = new Vector3 (0, -1.6f, -9);
 
 		uiButtonEvent.SkillButtonOnEnable (false);
 		// isReady unlocks Player.Update. Tapping stays locked for 3 s while the player is moved at
@@ -98,7 +98,7 @@ public class GameScene : MonoBehaviour
 		controllerSkill.PlayerMoveController (3, 9.8f, false);
 		gameAudioMgr.PlaySkillSound (-1, false, 0.5f);
 		
-		Destroy (praticleEffects);
+		Destroy (particleEffects);
 		if (GameData.IsFirstPlay) {
 			GameObject.FindWithTag("GameManager").GetComponent<GameManager>().ShowTeachTips("TeachTextures/TP");
 		}

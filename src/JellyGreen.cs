@@ -13,7 +13,7 @@ public class JellyGreen : MonoBehaviour
 	private Collider boxCollider;
 	private tk2dSpriteAnimator animator;
 	private tk2dSprite sprite;
-	private int jump_m = 0;
+	private int hitCount = 0;
 	private string platformTag;
 	private bool isjellyGreen = true;
 	private string[] circularCandy;
@@ -86,10 +86,10 @@ public class JellyGreen : MonoBehaviour
 
 		// Blue: the first hit halves the height, and the second flattens it and disables its
 		// collider and this script.
-		if (jump_m == 0) {
+		if (hitCount == 0) {
 			sprite.scale = new Vector3(1, 0.5f, 1);
-			jump_m++;
-		} else if (jump_m == 1) {
+			hitCount++;
+		} else if (hitCount == 1) {
 			sprite.scale = new Vector3(1, 0.0f, 1);
 			boxCollider.enabled = false;
 			this.enabled = false;
@@ -100,7 +100,7 @@ public class JellyGreen : MonoBehaviour
     {
 		GameObject go = null;
 		GameObject particle = null;
-		if (jump_m == 0) {
+		if (hitCount == 0) {
 			// Red: Random.Range with int bounds picks 0..4. The first hit spawns candy 3 units
 			// toward the centre side.
 			go = Instantiate (Resources.Load ("CircularMoonCandy/" + circularCandy[Random.Range(0,5)])) as GameObject;
@@ -110,7 +110,7 @@ public class JellyGreen : MonoBehaviour
 			}else{
 				go.transform.localPosition = new Vector3(this.transform.localPosition.x-3,this.transform.localPosition.y,this.transform.localPosition.z);
 			}
-			jump_m++;
+			hitCount++;
 		} else {
 			// The second red hit spawns candy in place and hides the platform.
 			go = Instantiate (Resources.Load ("CircularMoonCandy/" + circularCandy[Random.Range(0,5)])) as GameObject;

@@ -246,17 +246,17 @@ public class Player : MonoBehaviour {
 	/// 防止超出屏幕
 	/// </summary>
 	void PreventBeyondScreen() {
-		Vector3 role_pos_worder = this.transform.position;
-		Vector3 role_pos_screen = Camera.main.WorldToScreenPoint (role_pos_worder);
+		Vector3 role_pos_world = this.transform.position;
+		Vector3 role_pos_screen = Camera.main.WorldToScreenPoint (role_pos_world);
 
 		// 20-pixel margin wrap: leaving the left edge reappears at width + 20, and leaving the
 		// right edge reappears at -20. Only x changes.
 		if (role_pos_screen.x < -20.000f) {
 			role_pos_screen.x = Screen.width + 20;
-			transform.position = new Vector3 (Camera.main.ScreenToWorldPoint (role_pos_screen).x, role_pos_worder.y, role_pos_worder.z);
+			transform.position = new Vector3 (Camera.main.ScreenToWorldPoint (role_pos_screen).x, role_pos_world.y, role_pos_world.z);
 		} else if (role_pos_screen.x > (Screen.width + 20)) {
 			role_pos_screen.x = -20.000f;
-			transform.position = new Vector3 (Camera.main.ScreenToWorldPoint (role_pos_screen).x, role_pos_worder.y, role_pos_worder.z);
+			transform.position = new Vector3 (Camera.main.ScreenToWorldPoint (role_pos_screen).x, role_pos_world.y, role_pos_world.z);
 		}
 	}
 

@@ -118,22 +118,22 @@ public class SpacePlatform : MonoBehaviour
         // side of centre. For example, coin n = -5 gives candy n in 15..30, and coin n = 10 gives
         // candy n in -30..-10. The bounds never meet, because n ≤ 0 leaves n + 20 ≤ 20 < 31 and n
         // ≥ 1 leaves n - 19 ≥ -18 > -30.
-        int obstacle_n = Random.Range(-30, 31);
-        float obstacle_x = obstacle_n * 0.12f;
+        int coin_n = Random.Range(-30, 31);
+        float coin_x = coin_n * 0.12f;
         int candy_n;
-        if (obstacle_n <= 0)
+        if (coin_n <= 0)
         {
-            candy_n = Random.Range(obstacle_n + 20, +31);
+            candy_n = Random.Range(coin_n + 20, +31);
         }
         else
         {
-            candy_n = Random.Range(-30, obstacle_n - 19);
+            candy_n = Random.Range(-30, coin_n - 19);
         }
         float candy_x = candy_n * 0.12f;
 
         GameObject goldobj = Instantiate(Resources.Load("CircularMoonCandy/GoldCoin"), Vector3.zero, Quaternion.identity) as GameObject;
         goldobj.transform.parent = this.transform;
-        goldobj.transform.localPosition = new Vector3(obstacle_x, 0, 0);
+        goldobj.transform.localPosition = new Vector3(coin_x, 0, 0);
 
         GameObject candy = Instantiate(Resources.Load(SelectCircularAndMoonCandy()), Vector3.zero, Quaternion.identity) as GameObject;
         candy.transform.parent = this.transform;

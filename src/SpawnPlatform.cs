@@ -12,10 +12,10 @@ public class SpawnPlatform : MonoBehaviour
 		
 		GameManager gameMgr ;
 		
-		private GameObject lastspawnplatform ;
-		private Transform lastPlatformHight ;
+		private GameObject lastSpawnPlatform ;
+		private Transform lastPlatformHigh ;
 		private Transform lastPlatformLow ;
-		private float lastPlatformradius ;//半径
+		private float lastPlatformRadius ;//半径
 		private Vector3 lowestPosition ;//平台最低点位置
 		private List<GameObject> ltCurrentLevelObjs ;//当前关卡的所有平台
 		private List<string> ltAllObjsPath ;//随机生成的所有平台
@@ -84,16 +84,16 @@ public class SpawnPlatform : MonoBehaviour
 		//生成平台
 		private void InstantiatePlatform (GameObject obj)
 		{
-				lastspawnplatform = obj ;
-				lastPlatformHight = lastspawnplatform.transform.FindChild ("TheHighestPosition");
-				lastPlatformLow = lastspawnplatform.transform.FindChild ("TheLowestPosition");
+				lastSpawnPlatform = obj ;
+				lastPlatformHigh = lastSpawnPlatform.transform.FindChild ("TheHighestPosition");
+				lastPlatformLow = lastSpawnPlatform.transform.FindChild ("TheLowestPosition");
 				// Half the height between the two marker children. Example: markers at y 12 and 4
 				// give a radius of 4.
-				lastPlatformradius = (lastPlatformHight.position.y - lastPlatformLow.position.y) * 0.5f ;
+				lastPlatformRadius = (lastPlatformHigh.position.y - lastPlatformLow.position.y) * 0.5f ;
 				// Places the platform centred one radius below the camera bottom, so its top
 				// reaches about the bottom edge.
-				lastspawnplatform.transform.position = new Vector3 (0, cameraBottom.position.y - lastPlatformradius, 0);
-				lastspawnplatform.SetActive (true) ;
+				lastSpawnPlatform.transform.position = new Vector3 (0, cameraBottom.position.y - lastPlatformRadius, 0);
+				lastSpawnPlatform.SetActive (true) ;
 		}
 		
 		//游戏开始初始化平台
@@ -102,10 +102,10 @@ public class SpawnPlatform : MonoBehaviour
 				// Two starting platforms at y -20 and -25; the second one becomes the last
 				// platform that Update measures.
 				for (int i = 0; i < 2; i++) {
-						lastspawnplatform = Instantiate (Resources.Load ("SpacePlatform/SPCandy"), cameraTop.position, Quaternion.identity) as GameObject;
-						lastPlatformHight = lastspawnplatform.transform.FindChild ("TheHighestPosition");
-						lastPlatformLow = lastspawnplatform.transform.FindChild ("TheLowestPosition");
-						lastspawnplatform.transform.position = new Vector3 (0, -(platformYSpace * i + 20), 0);
+						lastSpawnPlatform = Instantiate (Resources.Load ("SpacePlatform/SPCandy"), cameraTop.position, Quaternion.identity) as GameObject;
+						lastPlatformHigh = lastSpawnPlatform.transform.FindChild ("TheHighestPosition");
+						lastPlatformLow = lastSpawnPlatform.transform.FindChild ("TheLowestPosition");
+						lastSpawnPlatform.transform.position = new Vector3 (0, -(platformYSpace * i + 20), 0);
 				}
 		}
 }
