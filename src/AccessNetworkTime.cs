@@ -9,7 +9,7 @@ public class AccessNetworkTime : MonoBehaviour {
     private string month = string.Empty;
     private string day = string.Empty;
     private string hour = string.Empty;
-    private string minite = string.Empty;
+    private string minute = string.Empty;
     private string second = string.Empty;
     public string timeURL = "http://www.beijing-time.org/time.asp";
 
@@ -78,7 +78,7 @@ public class AccessNetworkTime : MonoBehaviour {
                     hour = nowTimeStr[1];
                     break;
                 case "nmin":
-                    minite = nowTimeStr[1];
+                    minute = nowTimeStr[1];
                     break;
                 case "nsec":
                     second = nowTimeStr[1];

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Little chose level handler.
+/// Chooses a level within the chapter shown.
 /// </summary>
 public class ChooseLevelHandler : MonoBehaviour {
 	
@@ -28,9 +28,9 @@ public class ChooseLevelHandler : MonoBehaviour {
 			//点击关卡
 			audioMgr.BtnSoundPlay(0.2f);
 			
-			int big = int.Parse(spriteBG.spriteName.Substring(2));
-			int little = int.Parse(go.name.Substring(1));
-			int current_level_num = (big - 1) * 10 + little;
+			int chapter = int.Parse(spriteBG.spriteName.Substring(2));
+			int levelInChapter = int.Parse(go.name.Substring(1));
+			int current_level_num = (chapter - 1) * 10 + levelInChapter;
 			Global.currentLevelNum = current_level_num;
 			
 			Global.loadSceneName = "GameScene";
@@ -43,18 +43,18 @@ public class ChooseLevelHandler : MonoBehaviour {
 	/// Sets the level status.
 	/// </summary>
 	/// <param name="currentLevelNum">Current level number.</param>
-	/// <param name="bLevelNum">B level number.</param>
-	public void SetLittleLevelStatus(int currentLevelNum, int bLevelNum) {
-		int cLevelNum = (currentLevelNum - 1) / 10 + 1;
-		int cLevelNum2 = currentLevelNum % 10;
+	/// <param name="chapterNum">Chapter number, 1 to 4.</param>
+	public void SetLittleLevelStatus(int currentLevelNum, int chapterNum) {
+		int currentChapterNum = (currentLevelNum - 1) / 10 + 1;
+		int currentLevelInChapter = currentLevelNum % 10;
 		string starStatusStr = GameData.LevelScore;
 		int statusIndex = 0;
 		
-		if (cLevelNum2 == 0) cLevelNum2 = cLevelNum * 10;
+		if (currentLevelInChapter == 0) currentLevelInChapter = currentChapterNum * 10;
 		
-		if (bLevelNum == cLevelNum) {
+		if (chapterNum == currentChapterNum) {
 			for(int i = 0, length = gameObjects.Length; i < length; i++) {
-				if (i + 1 > cLevelNum2) {
+				if (i + 1 > currentLevelInChapter) {
 					gameObjects[i].GetComponent<UISprite>().spriteName = "lock";
 					gameObjects[i].GetComponent<ShowStars>().ResetStars();
 					gameObjects[i].transform.FindChild("Label").gameObject.SetActive(false);
@@ -63,7 +63,7 @@ public class ChooseLevelHandler : MonoBehaviour {
 						gameObjects[i].GetComponent<ShowStars>().ResetStars();
 					} else {
 						//score info
-						statusIndex = (bLevelNum - 1) * 10 + i;
+						statusIndex = (chapterNum - 1) * 10 + i;
 						if (statusIndex < starStatusStr.Length) {
 							gameObjects[i].GetComponent<ShowStars>().SetStars(int.Parse(starStatusStr[statusIndex].ToString()));
 						} else {
@@ -74,7 +74,7 @@ public class ChooseLevelHandler : MonoBehaviour {
 			}
 		} else {
 			for(int i = 0, length = gameObjects.Length; i < length; i++) {
-				statusIndex = (bLevelNum - 1) * 10 + i;
+				statusIndex = (chapterNum - 1) * 10 + i;
 				gameObjects[i].GetComponent<UISprite>().spriteName = "pick";
 				gameObjects[i].transform.FindChild("Label").gameObject.SetActive(true);
 				gameObjects[i].GetComponent<ShowStars>().SetStars(int.Parse(starStatusStr[statusIndex].ToString()));

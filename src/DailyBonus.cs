@@ -123,14 +123,14 @@ public class DailyBonus : MonoBehaviour {
 		}
 	}
 
-	IEnumerator RandomExtractGifts(Transform gameobj, bool ischoised, float delaytime) {
+	IEnumerator RandomExtractGifts(Transform gameobj, bool isChosen, float delaytime) {
 		
 		yield return new WaitForSeconds(delaytime);
 
-		RandomGifts (gameobj, ischoised);
+		RandomGifts (gameobj, isChosen);
 	}
 	
-	private void RandomGifts(Transform gameobj, bool ischoised)
+	private void RandomGifts(Transform gameobj, bool isChosen)
 	{
 		UISprite sp = gameobj.FindChild ("Background").GetComponent<UISprite> ();
 		UILabel lb = gameobj.FindChild ("Label").GetComponent<UILabel> ();
@@ -153,7 +153,7 @@ public class DailyBonus : MonoBehaviour {
 		}
 
 		// Each button draws on its own. Only the picked one adds to the player's totals.
-		if(ischoised)
+		if(isChosen)
 		{
 			GameData.EasterEggsNumber += numEgg;
 

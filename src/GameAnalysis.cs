@@ -135,37 +135,37 @@ public class GameAnalysis : MonoBehaviour {
 	public static void PurchaseStart(string id, int type)
 	{
 		string idTemp = string.Empty;
-		string result = string.Empty;
-		string eventId = "start";
+		string eventId = string.Empty;
+		string label = "start";
 
 		if(type == 0)
 		{
 			idTemp = id.Substring(11);
 			if(idTemp.IndexOf("COIN") != -1)
 			{
-				result = "bug_coin";
+				eventId = "bug_coin";
 			}else if(idTemp.IndexOf("HAT") != -1){
-				result = "bug_hat";
+				eventId = "bug_hat";
 			}else if(idTemp.IndexOf("WING") != -1){
-				result = "bug_wing";
+				eventId = "bug_wing";
 			}else if(idTemp.IndexOf("SUIT") != -1){
-				result = "bug_suit";
+				eventId = "bug_suit";
 			}
 		}else{
 			idTemp = id.Substring(23);
 			if(idTemp.IndexOf("coin") != -1)
 			{
-				result = "buycoin_visa";
+				eventId = "buycoin_visa";
 			}else if(idTemp.IndexOf("hat") != -1){
-				result = "buyhat_visa";
+				eventId = "buyhat_visa";
 			}else if(idTemp.IndexOf("wing") != -1){
-				result = "buywing_visa";
+				eventId = "buywing_visa";
 			}else if(idTemp.IndexOf("suit") != -1){
-				result = "buysuit_visa";
+				eventId = "buysuit_visa";
 			}
 		}
 
-		SetEvent (result, eventId);
+		SetEvent (eventId, label);
 	}
 
 	/// <summary>
@@ -174,34 +174,34 @@ public class GameAnalysis : MonoBehaviour {
 	public static void PurchaseEnd(string id, int type)
 	{
 		string idTemp = id;
-		string result = string.Empty;
-		string eventId = "end";
+		string eventId = string.Empty;
+		string label = "end";
 
 		if(type == 0)
 		{
 			if(idTemp.IndexOf("COIN") != -1)
 			{
-				result = "bug_coin";
+				eventId = "bug_coin";
 			}else if(idTemp.IndexOf("HAT") != -1){
-				result = "bug_hat";
+				eventId = "bug_hat";
 			}else if(idTemp.IndexOf("WING") != -1){
-				result = "bug_wing";
+				eventId = "bug_wing";
 			}else if(idTemp.IndexOf("SUIT") != -1){
-				result = "bug_suit";
+				eventId = "bug_suit";
 			}
 		}else{
 			if(idTemp.IndexOf("coin") != -1)
 			{
-				result = "buycoin_visa";
+				eventId = "buycoin_visa";
 			}else if(idTemp.IndexOf("hat") != -1){
-				result = "buyhat_visa";
+				eventId = "buyhat_visa";
 			}else if(idTemp.IndexOf("wing") != -1){
-				result = "buywing_visa";
+				eventId = "buywing_visa";
 			}else if(idTemp.IndexOf("suit") != -1){
-				result = "buysuit_visa";
+				eventId = "buysuit_visa";
 			}
 		}
 		
-		SetEvent (result, eventId);
+		SetEvent (eventId, label);
 	}
 }

@@ -99,15 +99,15 @@ public class GameData
     }
 
     /// <summary>
-    /// Replaces the single character at fat_index, and the other Set*Status methods work the same
+    /// Replaces the single character at hat_index, and the other Set*Status methods work the same
     /// way. The index must be below the string length, or Remove throws. A status of 10 or more
     /// would insert two characters and shift every later slot.
     /// </summary>
-    public static void SetHatStatus(int fat_index, int fat_status)
+    public static void SetHatStatus(int hat_index, int hat_status)
     {
         string originalStatus = HatStatus;
-        string newStatus = originalStatus.Remove(fat_index, 1);
-        HatStatus = newStatus.Insert(fat_index, fat_status.ToString());
+        string newStatus = originalStatus.Remove(hat_index, 1);
+        HatStatus = newStatus.Insert(hat_index, hat_status.ToString());
     }
     public static void SetWingStatus(int wing_index, int wing_status)
     {

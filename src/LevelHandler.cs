@@ -110,16 +110,16 @@ public class LevelHandler : MonoBehaviour {
 	private void SetLevelStatus() {
 		int curLevelNum = GameData.CurrentLevelNum;
 		//2 算法 11/10 = 1, 29/10 = 2
-		int bLevelNum = (curLevelNum - 1) / 10;  //0  1 2 3 4 5
-		if (bLevelNum != 0 && bLevelNum != 4)
+		int lastOpenChapter = (curLevelNum - 1) / 10;  //0  1 2 3 4 5
+		if (lastOpenChapter != 0 && lastOpenChapter != 4)
 		{
-			if (levelMgr.StarsNum < levelStarNumLimit[bLevelNum-1])
+			if (levelMgr.StarsNum < levelStarNumLimit[lastOpenChapter-1])
 			{
-				bLevelNum = bLevelNum - 1;
+				lastOpenChapter = lastOpenChapter - 1;
 			}	
 		}
 		for(int i = 0, length = gameObjects.Length; i < length; i++) {
-			if (i > bLevelNum) {
+			if (i > lastOpenChapter) {
 				gameObjects[i].GetComponent<UISprite>().spriteName = "lock" + (i+1).ToString();
 			}
 		}

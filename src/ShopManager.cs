@@ -124,9 +124,9 @@ public class ShopManager : MonoBehaviour {
 			// are skipped.
 			if (i < freeItems.Length) { // 遍历装饰先中的每项 ，i为当前索引
 				
-				Transform fatTrans = array[i];
+				Transform itemTrans = array[i];
 				
-				GameObject O = fatTrans.FindChild("O").gameObject;
+				GameObject O = itemTrans.FindChild("O").gameObject;
 				
 				char charStatus = status[i]; // 获取已存储的 每个装饰（i）的状态
 				
@@ -235,12 +235,12 @@ public class ShopManager : MonoBehaviour {
 	private void ObtainSuit(int suitIndex){
 		
 		// Suit n also unlocks hat and wing n+2, e.g. suit 1 gives hat 3 and wing 3.
-		int fatIndex = suitIndex + 2;
+		int skinIndex = suitIndex + 2;
 		SetSuitItemStatus (suitIndex, 1);
-		SetHatItemStatus (fatIndex, 1);
-		SetWingItemStatus (fatIndex, 1);
+		SetHatItemStatus (skinIndex, 1);
+		SetWingItemStatus (skinIndex, 1);
 		
-		TooltipUtils.ShowToolTips (string.Format (GameString.STR_GET_SUIT, GameString.STR_SKIN_NAMES[fatIndex - 1]));
+		TooltipUtils.ShowToolTips (string.Format (GameString.STR_GET_SUIT, GameString.STR_SKIN_NAMES[skinIndex - 1]));
 	}
 	
 	// 金币点击回调
@@ -265,8 +265,8 @@ public class ShopManager : MonoBehaviour {
 		
 		audioMgr.BtnSoundPlay (0.2f); // 按钮声音
 		
-		int fatIndex = int.Parse(go.name.Substring (go.name.Length - 1)); // 选择胖子项（2,3,4,5）
-		int status = GetHatItemStatus (fatIndex); // 装饰项对应得状态（0,1,2）
+		int hatIndex = int.Parse(go.name.Substring (go.name.Length - 1)); // 选择胖子项（2,3,4,5）
+		int status = GetHatItemStatus (hatIndex); // 装饰项对应得状态（0,1,2）
 		
 		if (status != -1) {
 			
@@ -277,14 +277,14 @@ public class ShopManager : MonoBehaviour {
 					// The price is the first three chars of the label, e.g. "150 coin" gives 150,
 					// so coin labels must start with exactly three digits.
 					int price = int.Parse(str.Substring(0, 3));
-					PurchaseItemByCoin(price, hatSKUArray[fatIndex - 1]);
+					PurchaseItemByCoin(price, hatSKUArray[hatIndex - 1]);
 					
 				} else { // 非金币购买项，则按照VISA卡购买流程
 					// Only hats 3 and 5 set a SKU here. For any other hat currentSKU stays empty
 					// and VISAPayHandler takes its error branch.
-					if (fatIndex == 3)
+					if (hatIndex == 3)
 						currentSKU = "com.ralvinia.nofatnodie.hat3";
-					else if (fatIndex == 5)
+					else if (hatIndex == 5)
 						currentSKU = "com.ralvinia.nofatnodie.hat5";
 					VISAPayHandler();
 				}
@@ -292,8 +292,8 @@ public class ShopManager : MonoBehaviour {
 				
 				// Marks the hat as equipped before switching. SwitchEquippedHat then sees a
 				// different current index and resets the old one to owned.
-				SetHatItemStatus (fatIndex, 2);
-				SwitchEquippedHat (fatIndex);
+				SetHatItemStatus (hatIndex, 2);
+				SwitchEquippedHat (hatIndex);
 				
 				TooltipUtils.ShowToolTips(GameString.STR_SKIN_EQUIP_OK);
 				
@@ -301,7 +301,7 @@ public class ShopManager : MonoBehaviour {
 				
 				// Clears the equipped index, then drops the item back to owned.
 				GameData.CurrentEquippedHat = 0;
-				SetHatItemStatus(fatIndex, 1);
+				SetHatItemStatus(hatIndex, 1);
 				
 				TooltipUtils.ShowToolTips(GameString.STR_SKIN_UNLOADED);
 			}
@@ -481,9 +481,9 @@ public class ShopManager : MonoBehaviour {
 	}
 	
 	// 将装饰胖子项改变为对应得状态（status）
-	public void SetHatItemStatus(int fat_index, int status){
+	public void SetHatItemStatus(int hat_index, int status){
 		
-		int temp_index = fat_index - 1;
+		int temp_index = hat_index - 1;
 		GameObject O = hatItems[temp_index].FindChild("O").gameObject;
 		GameObject E = hatItems[temp_index].FindChild("E").gameObject;
 		
@@ -541,8 +541,8 @@ public class ShopManager : MonoBehaviour {
 	}
 	
 	// 返回装饰皇冠项（Hat）的状态
-	public int GetHatItemStatus(int fat_index){
-		int temp_index = fat_index - 1;
+	public int GetHatItemStatus(int hat_index){
+		int temp_index = hat_index - 1;
 		if (temp_index < allHatStatus.Length) {
 			return int.Parse(allHatStatus[temp_index].ToString());
 		} else {

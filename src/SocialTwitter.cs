@@ -5,7 +5,7 @@ public class SocialTwitter : MonoBehaviour {
 	
 	const string TWITTER_CONSUMER_KEY = "YOUR_TWITTER_CONSUMER_KEY";
 	const string TWITTER_CONSUMER_SECRET = "YOUR_TWITTER_CONSUMER_SECRET";
-	private bool IsAuntifivated = false;
+	private bool isAuthenticated = false;
 	
 	public Texture2D ImageToShare;
 	private string TextToShare = "Come and play this funny game! https://play.google.com/store/apps/details?id=com.ralvinia.nofatnodie";
@@ -26,7 +26,7 @@ public class SocialTwitter : MonoBehaviour {
 	public void PostMessageWithImage() {
 		
 		// Posts directly once authenticated. Otherwise the plugin handles authentication first.
-		if(IsAuntifivated) {
+		if(isAuthenticated) {
 			SA_Singleton<AndroidTwitterManager>.instance.Post(TextToShare, ImageToShare);
 		} else {
 			SA_Singleton<AndroidTwitterManager>.instance.PostWithAuthCheck(TextToShare, ImageToShare);
@@ -67,6 +67,6 @@ public class SocialTwitter : MonoBehaviour {
 	}
 	
 	private void OnAuth() {
-		IsAuntifivated = true;
+		isAuthenticated = true;
 	}
 }

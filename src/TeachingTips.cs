@@ -13,15 +13,15 @@ public class TeachingTips : MonoBehaviour
     {
         // Tags are expected to be a 5-character prefix followed by a code, such as one of the
         // Skill or Fence cases below. A tag shorter than 5 characters throws here.
-        string shotTag = this.gameObject.tag.Substring(5);
-        if (TeachShowDetection(shotTag))
+        string tipCode = this.gameObject.tag.Substring(5);
+        if (TeachShowDetection(tipCode))
         {   
-            Debug.Log("Show Teach Tips ------------------" + shotTag);
-            StartCoroutine(ShowTeachTips(shotTag));
+            Debug.Log("Show Teach Tips ------------------" + tipCode);
+            StartCoroutine(ShowTeachTips(tipCode));
         }
     }
 
-    IEnumerator ShowTeachTips(string shotTag)
+    IEnumerator ShowTeachTips(string tipCode)
     {
         string textpath = "TeachTextures/";
 
@@ -36,7 +36,7 @@ public class TeachingTips : MonoBehaviour
         TeachObj.SetActive(true);
         TeachMaskObj.SetActive(true);
         // The texture resource name must match the tag code exactly.
-        TeachObj.GetComponent<UITexture>().mainTexture = Resources.Load(textpath + shotTag) as Texture;
+        TeachObj.GetComponent<UITexture>().mainTexture = Resources.Load(textpath + tipCode) as Texture;
 
         Global.isPause = true;
         // timeScale 0 stops scaled-time updates until CloseTeachTips sets it back to 1.
@@ -45,7 +45,7 @@ public class TeachingTips : MonoBehaviour
         this.enabled = false;
     }
 
-    bool TeachShowDetection(string shotTag)
+    bool TeachShowDetection(string tipCode)
     {
         int teachPoint = GameData.TeachPoint;
         // A value of 0 means every tutorial has already been seen.
@@ -60,7 +60,7 @@ public class TeachingTips : MonoBehaviour
             // before returning true stops the same tip from showing again.
             if (this.tag.IndexOf("Skill") != -1)
             {
-                switch (shotTag)
+                switch (tipCode)
                 {
                     case "BG":
                         if ((mask & TeachMask.BG) == TeachMask.BG)
@@ -125,7 +125,7 @@ public class TeachingTips : MonoBehaviour
             else if (this.tag.IndexOf("Fence") != -1)
             {
 
-                // This is the same value as shotTag.
+                // This is the same value as tipCode.
                 switch (this.tag.Substring(5))
                 {
                     case "ICE":
