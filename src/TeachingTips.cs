@@ -65,58 +65,56 @@ public class TeachingTips : MonoBehaviour
                     case "BG":
                         if ((mask & TeachMask.BG) == TeachMask.BG)
                         {
-                            // The literal mask values here must stay in line with the TeachMask
-                            // enum values.
-                            GameData.TeachPoint = teachPoint & ~1;
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.BG;
                             return true;
                         }
                         break;
                     case "WM":
                         if ((mask & TeachMask.WM) == TeachMask.WM)
                         {
-                            GameData.TeachPoint = teachPoint & ~2;
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.WM;
                             return true;
                         }
                         break;
                     case "FT":
                         if ((mask & TeachMask.FT) == TeachMask.FT)
                         {
-                            GameData.TeachPoint = teachPoint & ~4;
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.FT;
                             return true;
                         }
                         break;
                     case "JG":
                         if ((mask & TeachMask.JG) == TeachMask.JG)
                         {
-                            GameData.TeachPoint = teachPoint & ~8;
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.JG;
                             return true;
                         }
                         break;
                     case "MC":
                         if ((mask & TeachMask.MC) == TeachMask.MC)
                         {
-                            GameData.TeachPoint = teachPoint & ~16;
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.MC;
                             return true;
                         }
                         break;
                     case "MN":
                         if ((mask & TeachMask.MN) == TeachMask.MN)
                         {
-                            GameData.TeachPoint = teachPoint & ~32;
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.MN;
                             return true;
                         }
                         break;
                     case "PT":
                         if ((mask & TeachMask.PT) == TeachMask.PT)
                         {
-                            GameData.TeachPoint = teachPoint & ~64;
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.PT;
                             return true;
                         }
                         break;
                     case "SD":
                         if ((mask & TeachMask.SD) == TeachMask.SD)
                         {
-                            GameData.TeachPoint = teachPoint & ~128;
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.SD;
                             return true;
                         }
                         break;
@@ -131,42 +129,42 @@ public class TeachingTips : MonoBehaviour
                     case "ICE":
                         if ((mask & TeachMask.ICE) == TeachMask.ICE)
                         {
-                            GameData.TeachPoint = teachPoint & ~(1 << 8);
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.ICE;
                             return true;
                         }
                         break;
                     case "MRP":
                         if ((mask & TeachMask.MRP) == TeachMask.MRP)
                         {
-                            GameData.TeachPoint = teachPoint & ~(1 << 9);
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.MRP;
                             return true;
                         }
                         break;
                     case "SNK":
                         if ((mask & TeachMask.SNK) == TeachMask.SNK)
                         {
-                            GameData.TeachPoint = teachPoint & ~(1 << 10);
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.SNK;
                             return true;
                         }
                         break;
                     case "THO":
                         if ((mask & TeachMask.THO) == TeachMask.THO)
                         {
-                            GameData.TeachPoint = teachPoint & ~(1 << 11);
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.THO;
                             return true;
                         }
                         break;
                     case "MRR":
                         if ((mask & TeachMask.MRR) == TeachMask.MRR)
                         {
-                            GameData.TeachPoint = teachPoint & ~(1 << 12);
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.MRR;
                             return true;
                         }
                         break;
                     case "CLP":
                         if ((mask & TeachMask.CLP) == TeachMask.CLP)
                         {
-                            GameData.TeachPoint = teachPoint & ~(1 << 13);
+                            GameData.TeachPoint = teachPoint & ~(int)TeachMask.CLP;
                             return true;
                         }
                         break;
