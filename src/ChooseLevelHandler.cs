@@ -30,8 +30,7 @@ public class ChooseLevelHandler : MonoBehaviour {
 			
 			int chapter = int.Parse(spriteBG.spriteName.Substring(2));
 			int levelInChapter = int.Parse(go.name.Substring(1));
-			int current_level_num = (chapter - 1) * 10 + levelInChapter;
-			Global.currentLevelNum = current_level_num;
+			Global.currentLevelNum = (chapter - 1) * 10 + levelInChapter;
 			
 			Global.loadSceneName = "GameScene";
 			Application.LoadLevel("LoadingScene");

@@ -721,8 +721,7 @@ public class ControllerSkills : MonoBehaviour {
 		// restores the true original size instead of an enlarged one.
 		if(currentSkillName != "MRP")
 		{
-			Vector3 ls = transform.localScale;
-			originalScale = new Vector3(ls.x,ls.y,ls.z);
+			originalScale = transform.localScale;
 		}	
 
 		CurrentSkillState("MRP",SkillPriority.LOWEST);
@@ -866,7 +865,7 @@ public class ControllerSkills : MonoBehaviour {
 		// The player slides 50 units straight down from the current position.
 		TweenPosition tp = transform.GetComponent<TweenPosition>();
 		Vector3 pos =  transform.position;
-		tp.from = new Vector3(pos.x,pos.y,pos.z);
+		tp.from = pos;
 		tp.to = new Vector3(pos.x,pos.y - 50,pos.z);
 		tp.PlayForward();
 		

@@ -29,8 +29,8 @@ public class DailyBonus : MonoBehaviour {
 	private AudioManager audioMgr;
 
 	void Start () {
-		menuMgr = GameObject.Find ("MenuManager").GetComponent<MenuManager>() as MenuManager;
-		audioMgr = GameObject.FindWithTag ("AudioManager").GetComponent<AudioManager>() as AudioManager;
+		menuMgr = GameObject.Find ("MenuManager").GetComponent<MenuManager>();
+		audioMgr = GameObject.FindWithTag ("AudioManager").GetComponent<AudioManager>();
 
 		UIEventListener.Get(buttonOne.gameObject).onClick = GiftClickHandler;
 		UIEventListener.Get(buttonTwo.gameObject).onClick = GiftClickHandler;

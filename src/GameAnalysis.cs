@@ -173,31 +173,30 @@ public class GameAnalysis : MonoBehaviour {
 	/// </summary>
 	public static void PurchaseEnd(string id, int type)
 	{
-		string idTemp = id;
 		string eventId = string.Empty;
 		string label = "end";
 
 		if(type == 0)
 		{
-			if(idTemp.IndexOf("COIN") != -1)
+			if(id.IndexOf("COIN") != -1)
 			{
 				eventId = "bug_coin";
-			}else if(idTemp.IndexOf("HAT") != -1){
+			}else if(id.IndexOf("HAT") != -1){
 				eventId = "bug_hat";
-			}else if(idTemp.IndexOf("WING") != -1){
+			}else if(id.IndexOf("WING") != -1){
 				eventId = "bug_wing";
-			}else if(idTemp.IndexOf("SUIT") != -1){
+			}else if(id.IndexOf("SUIT") != -1){
 				eventId = "bug_suit";
 			}
 		}else{
-			if(idTemp.IndexOf("coin") != -1)
+			if(id.IndexOf("coin") != -1)
 			{
 				eventId = "buycoin_visa";
-			}else if(idTemp.IndexOf("hat") != -1){
+			}else if(id.IndexOf("hat") != -1){
 				eventId = "buyhat_visa";
-			}else if(idTemp.IndexOf("wing") != -1){
+			}else if(id.IndexOf("wing") != -1){
 				eventId = "buywing_visa";
-			}else if(idTemp.IndexOf("suit") != -1){
+			}else if(id.IndexOf("suit") != -1){
 				eventId = "buysuit_visa";
 			}
 		}

@@ -329,16 +329,15 @@ public class GameManager : MonoBehaviour
         // more gives 0.
         int target = (int)(levelSpeed * 1.5f + levelLength * 0.01f - 1);
        
-        int eatenCandies = Global.eatCandyNum;
         Debug.Log("Base Value: " + target);
         int score = 0;
-        if(eatenCandies <= target)
+        if(Global.eatCandyNum <= target)
         {
             score = 3;
-        }else if(eatenCandies <= target + 5)
+        }else if(Global.eatCandyNum <= target + 5)
         {
             score = 2;
-        }else if(eatenCandies <= target + 10)
+        }else if(Global.eatCandyNum <= target + 10)
         {
             score = 1;
         }

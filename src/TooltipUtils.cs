@@ -19,6 +19,6 @@ public class TooltipUtils : MonoBehaviour {
         // under the UI root.
         Tooltips.transform.position = Vector3.zero;
         Tooltips.transform.localScale = Vector3.one;
-        Tooltips.GetComponent<ToolTips>().SetAndShowTips(tips); ;
+        Tooltips.GetComponent<ToolTips>().SetAndShowTips(tips);
     }
 }
