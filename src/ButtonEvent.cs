@@ -100,7 +100,7 @@ public class ButtonEvent : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Hides the continue game U.
+	/// Hides the continue game UI.
 	/// </summary>
 	private void HideContinueGameUI() {
 		continueGame.SetActive(false);

@@ -71,7 +71,7 @@ public class CountDown : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// The coin is not enought to play.
+		/// Starts the countdown again from 30 minutes, after the ad reward.
 		/// </summary>
 		public static void StartCountTime ()
 		{
@@ -80,7 +80,7 @@ public class CountDown : MonoBehaviour
 		}
 		
 		/// <summary>
-		/// Usered open a Ad video and played a game.
+		/// Stamps the time now, when the menu is left or the game quits.
 		/// </summary>
 		public static void RecordCurrentTime ()
 		{

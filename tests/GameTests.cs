@@ -98,7 +98,7 @@ public class GameTests : Harness
 		Assert.Equal("Level1", SpriteName("Level1"));
 		Assert.Equal("lock2", SpriteName("Level2"));
 		Assert.Equal("lock4", SpriteName("Level4"));
-		// Issue 13: the level buttons lie off the screen until a chapter slides in.
+		// The level buttons lie off the screen until a chapter slides in.
 		Do("click L5");
 		Assert.Equal("LevelScene", Engine.LoadedScene);
 		Do("click Level2");
@@ -400,7 +400,7 @@ public class GameTests : Harness
 		Play();
 		Do("click PauseButton");
 		Assert.Null(Find("PauseMenu"));
-		// Issue 13: the flyer at its start point does not touch the pause menu's buttons.
+		// The flyer at its start point does not touch the pause menu's buttons.
 		Do("wait 1", "pause");
 		Assert.True(Find("ContinueButton") != null);
 		Do("click ContinueButton");

@@ -300,7 +300,7 @@ public class MenuTests : Harness
 			.Where(f => f.Name.StartsWith("STR_LOADING_TIPS")).Select(f => (string)f.GetValue(null)));
 	}
 
-	// Issue 13: a tap comes inside a frame, after the Starts of the scene that just loaded.
+	// A tap comes inside a frame, after the Starts of the scene that just loaded.
 	[Fact]
 	public void StartButtonAsTheFirstTapReachesTheStartedMenu()
 	{

@@ -128,7 +128,7 @@ public class MenuRuleTests : RuleHarness
 		Assert.Empty(Engine.Errors);
 	}
 
-	// Issue 9 (a): the SKU prefix "com.ralvinia.nofatnodie." is 24 characters.
+	// The SKU prefix "com.ralvinia.nofatnodie." is 24 characters.
 	[Fact]
 	public void PurchasesGrantTheItemNamedAfterTheSkuPrefix()
 	{
@@ -297,7 +297,7 @@ public class SpacePlatformRuleTests : RuleHarness
 
 public class SkillRuleTests : RuleHarness
 {
-	// Issue 9 (b): CancelPlayerSkill must know the mushroom by the name it runs under, "MRP".
+	// CancelPlayerSkill must know the mushroom by the name it runs under, "MRP".
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -400,7 +400,7 @@ public class SkillRuleTests : RuleHarness
 		Assert.True(Shown("JellyGreenSafe(Clone)"));
 	}
 
-	// Issue 14: the thorn runs by name, so the next skill's cancel stops its timer.
+	// The thorn runs by name, so the next skill's cancel stops its timer.
 	[Fact]
 	public void AThornFollowedByAMagnetLeavesTheMagnetItsFullTime()
 	{
