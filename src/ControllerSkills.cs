@@ -392,10 +392,10 @@ public class ControllerSkills : MonoBehaviour {
 	///<summary>
 	///JumpPlatform Skills
 	/// </summary>
-	private void JumpPlatformSkill(GameObject game)
+	private void JumpPlatformSkill(GameObject jumpPad)
 	{
 		PlayerMoveController(15f,gravity,false);
-		game.SendMessage("JumpPlatformSkillMethod");
+		jumpPad.SendMessage("JumpPlatformSkillMethod");
 	}
 	
 	///<summary>

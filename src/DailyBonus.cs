@@ -103,13 +103,13 @@ public class DailyBonus : MonoBehaviour {
 		buttonThree.collider.enabled = isenable;
 	}
 
-	IEnumerator ParticlePlay (Transform gameobj, float time) {
+	IEnumerator ParticlePlay (Transform button, float time) {
 		yield return new WaitForSeconds(time);
 
 		if(time > 0 && !buttonClose.collider.enabled)
 			buttonClose.collider.enabled = true;
 
-		switch(gameobj.name.Substring(6))
+		switch(button.name.Substring(6))
 		{
 		case "One":
 			dailyParticle.particleSystem.Play();
@@ -123,17 +123,17 @@ public class DailyBonus : MonoBehaviour {
 		}
 	}
 
-	IEnumerator RandomExtractGifts(Transform gameobj, bool isChosen, float delaytime) {
+	IEnumerator RandomExtractGifts(Transform button, bool isChosen, float delaytime) {
 		
 		yield return new WaitForSeconds(delaytime);
 
-		RandomGifts (gameobj, isChosen);
+		RandomGifts (button, isChosen);
 	}
 	
-	private void RandomGifts(Transform gameobj, bool isChosen)
+	private void RandomGifts(Transform button, bool isChosen)
 	{
-		UISprite sp = gameobj.FindChild ("Background").GetComponent<UISprite> ();
-		UILabel lb = gameobj.FindChild ("Label").GetComponent<UILabel> ();
+		UISprite sp = button.FindChild ("Background").GetComponent<UISprite> ();
+		UILabel lb = button.FindChild ("Label").GetComponent<UILabel> ();
 		string spriteName = string.Empty;
 
 		// Draw weights: below 0.5 gives 20 coins (50%), below 0.8 gives 50 coins (30%), the rest

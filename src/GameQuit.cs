@@ -57,13 +57,13 @@ public class GameQuit : MonoBehaviour {
 		}
 	}
 	//quit game
-	void QuitGameYes(GameObject gam)
+	void QuitGameYes(GameObject go)
 	{
 		CountDown.RecordCurrentTime();
 		Application.Quit();
 	}
 	//hide
-	void QuitGameNo(GameObject gam)
+	void QuitGameNo(GameObject go)
 	{
 		Destroy(quitGame);
 		quitGame = null;
